@@ -62,11 +62,11 @@ public class AdvantureResult : MonoBehaviour {
 	public void Reset(int stuffID,List<int>Inventory,int JP,int itemID,bool win){
 		StuffID=stuffID;
 		items=new List<GameObject>();
-		foreach (Image i in LevelUps) {
-			i.gameObject.SetActive(false);	
+		foreach (Image levelUp in LevelUps) {
+			levelUp.gameObject.SetActive(false);	
 		}
-		foreach(Text i in AttributeAdd){
-			i.gameObject.SetActive(false);	
+		foreach(Text add in AttributeAdd){
+			add.gameObject.SetActive(false);	
 		}
 		increase=false;
 		ItemID=itemID;

@@ -279,7 +279,7 @@ public class UI_shop : MonoBehaviour {
 		deleteGearInTemp(i);
 	}
 
-	public void PutStorageInTempForMagic(int storage,int elementID, ref int tempID){
+	public void PutStorageInTempForMagic(int storage,int elementID, out int tempID){
 		// Slots made here sit above every existing temp ID, so they cannot collide with the
 		// item-code slots computed from (ItemCode-1)*4+ItemID.
 		tempID = AF.User.Max("gear_temp","ID")+1;

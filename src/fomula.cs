@@ -182,7 +182,7 @@ public class fomula : MonoBehaviour {
 	}
 
 	//武器屬性計算
-	public void ATKcalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax){
+	public void ATKcalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, out int atkmin, out int atkmax){
 		int kind = AF.Sys.ReadInt("gear", "CraftItem", gearID);
 		int stuffValue = AF.User.ReadInt("stuff", AF.Attribute[kind], stuffID);
 		float rate, Simpleitemrate;
@@ -216,7 +216,7 @@ public class fomula : MonoBehaviour {
 	}
 
 	//武器魔素屬性計算
-	public void MATKcalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int Matkmin, ref int Matkmax, int MagicLevel){
+	public void MATKcalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, out int Matkmin, out int Matkmax, int MagicLevel){
 		int stuffValue = AF.User.ReadInt("stuff", AF.Attribute[3], stuffID);
 		float rate;
 		float simplerate;
@@ -249,7 +249,7 @@ public class fomula : MonoBehaviour {
 	}
 
 	//戒指第一屬性計算
-	public void RingFirstCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax){
+	public void RingFirstCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, out int atkmin, out int atkmax){
 		int kind = AF.Sys.ReadInt("gear", "CraftItem", gearID);
 		int stuffValue = AF.User.ReadInt("stuff", AF.Attribute[kind], stuffID);
 		float rate;
@@ -287,7 +287,7 @@ public class fomula : MonoBehaviour {
 	}
 
 	//戒指第二屬性計算
-	public void RingSecondCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, ref int atkmin, ref int atkmax, int MagicLevel){
+	public void RingSecondCalculate(int gearID, int stuffID, int ItemLevel, float LUKrate, out int atkmin, out int atkmax, int MagicLevel){
 		int stuffValue = AF.User.ReadInt("stuff", AF.Attribute[3], stuffID);
 		float rate;
 		float simplerate;
@@ -388,7 +388,7 @@ public class fomula : MonoBehaviour {
 	}
 
 	//面相VIT設定素材消耗量
-	public void MaterialQuantityCalculate(int stuffID, int ItemLevel, float LUKrate, ref int M_normal, ref int M_special){
+	public void MaterialQuantityCalculate(int stuffID, int ItemLevel, float LUKrate, out int M_normal, out int M_special){
 		int stuffVIT = AF.User.ReadInt("stuff", "VIT", stuffID);
 		M_normal = 1;
 		M_special = 0;
