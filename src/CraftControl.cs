@@ -318,7 +318,7 @@ public class CraftControl : MonoBehaviour {
 
 			string EI = AF.fomula.GearNameGenerater(gear);
 
-			AF.MC.RenewInfoColor(AF.User.ReadString("stuff", "Name", this.StuffID) + AF.MC.GetString(87) + EI + "!", AF.MagicColor[gear.magic-1]/6f);
+			AF.MC.RenewInfoColor(AF.User.ReadString("stuff", "Name", this.StuffID) + AF.MC.GetString(87) + EI + "!", AF.MagicColor[gear.magic-1]/255f);
 
 			//put it in the storage
 			if (AF.User.ReadInt("user_data", "storage", 0)>AF.User.Count("gear_storage", "ID")) {

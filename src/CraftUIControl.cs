@@ -426,7 +426,7 @@ public class CraftUIControl : MonoBehaviour
                 GearInfo[1].text = ("ATK " + AF.User.ReadInt("gear_storage", "ATKmin", gearID).ToString() + " - " + AF.User.ReadInt("gear_storage", "ATKmax", gearID).ToString());
             }
 
-            GearInfo[2].text = AF.Attribute[AF.Sys.ReadInt("gear", "grow type", TargetGearID)] + " " + AF.MC.GetString(11) + " lv" + AF.Sys.ReadInt("gear", "grow", TargetGearID);
+            GearInfo[2].text = AF.Attribute[AF.Sys.ReadInt("gear", "grow_type", TargetGearID)] + " " + AF.MC.GetString(11) + " lv" + AF.Sys.ReadInt("gear", "grow", TargetGearID);
             skillID = AF.Sys.ReadInt("gear", "skill", TargetGearID);
 
             int SkillName;

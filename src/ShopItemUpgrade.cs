@@ -103,7 +103,7 @@ public class ShopItemUpgrade : MonoBehaviour
         {
             int matID = AF.Sys.ReadInt("gear", "material" + j.ToString(), gearID);
             int matCount = AF.Sys.ReadInt("gear", "materialNumber" + j.ToString(), gearID);
-            AF.MC.ChangeValue("material", "number", matID, matCount);
+            AF.MC.ChangeValue("material", "number", matID, -matCount);
         }
 
         AF.MC.setmoney(AF.MC.getmoney()-AF.Sys.ReadInt("gear", "price", gearID));
