@@ -304,6 +304,7 @@ public class TutorUI : MonoBehaviour {
             if(wordA[n] == '<' && wordA[n+1] != '/')
             {
                 surround = true;
+                first = false;
                 previousNoBackSla = null;
                 previousNoBackSla += wordA[n];
                 previousBackSla = null;
@@ -327,8 +328,7 @@ public class TutorUI : MonoBehaviour {
                 continue;
             }else if (surround)
             {
-                // first is never reset, so after the first tag with '=' every later tag is copied
-                // only into the opening buffer.
+                // After '=' the rest of the tag goes only into the opening buffer.
                 if (first)
                 {
                     previousNoBackSla += wordA[n];

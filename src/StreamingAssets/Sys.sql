@@ -557,17 +557,17 @@ INSERT INTO Language VALUES (307, 'Move mode: drag a worker onto another station
 
 -- ---------------------------------------------------------------------------------------------
 -- tutorial: the tutor window's pages (TutorUI.SetTutor, MainControl.SetTutorUI/ShowTutorial,
--- paging walks 0..34) and the hints of the adventure page (UI_advanture, 35..57). Plain text:
--- no rich-text tags and no '@' (TutorUI parses both).
+-- paging walks 0..34) and the hints of the adventure page (UI_advanture, 35..57). TutorUI keeps
+-- <color=...> tags and drops '@'; the hints, shown as they are, have neither.
 -- ---------------------------------------------------------------------------------------------
 CREATE TABLE tutorial (
     ID INTEGER,
     English TEXT
 );
-INSERT INTO tutorial VALUES (0, 'The shop is yours now! First we need a work table. Press the Shop button.');
+INSERT INTO tutorial VALUES (0, 'The shop is yours now! First we need a work table. Press the <color=#ffff00ff>Shop</color> button.');
 INSERT INTO tutorial VALUES (1, 'Buy a Work Table here. A worker can make simple gear on it.');
-INSERT INTO tutorial VALUES (2, 'Well done. Gear needs a place to go, so buy a Chest too.');
-INSERT INTO tutorial VALUES (3, 'Now put Anna to work. Press the Staff button.');
+INSERT INTO tutorial VALUES (2, 'First a Work Table, then a Chest: finished gear is kept in the chest.');
+INSERT INTO tutorial VALUES (3, 'Now put Anna to work. Press the <color=#ffff00ff>Staff</color> button.');
 INSERT INTO tutorial VALUES (4, 'Press Work next to Anna to send her to a free station.');
 INSERT INTO tutorial VALUES (5, 'Anna stands at the Work Table. Click the table to see what it makes.');
 INSERT INTO tutorial VALUES (6, 'Click the Wooden Sword, then click it again to start crafting.');
@@ -575,7 +575,7 @@ INSERT INTO tutorial VALUES (7, 'Each craft costs gold and materials. The worker
 INSERT INTO tutorial VALUES (8, 'The bar over the station shows the progress. Wait for the sword.');
 INSERT INTO tutorial VALUES (9, 'Finished gear goes into the chest. Click a chest to see or sell it.');
 INSERT INTO tutorial VALUES (10, 'The sword is done and lies in the chest.');
-INSERT INTO tutorial VALUES (11, 'Someone asked for a sword. Open Missions and deliver it.');
+INSERT INTO tutorial VALUES (11, 'Someone asked for a sword. Open <color=#ffff00ff>Missions</color> and deliver it.');
 INSERT INTO tutorial VALUES (12, 'Workers can go on adventures on a Horse. Buy one in the Shop.');
 INSERT INTO tutorial VALUES (13, 'Press the Move button to rearrange the shop.');
 INSERT INTO tutorial VALUES (14, 'Drag Anna onto the Horse, then press Move again.');
@@ -587,7 +587,7 @@ INSERT INTO tutorial VALUES (19, 'Only weapons fit the main hand.');
 INSERT INTO tutorial VALUES (20, 'Gear teaches skills. Click a skill slot.');
 INSERT INTO tutorial VALUES (21, 'Pick the skill of the sword and set it.');
 INSERT INTO tutorial VALUES (22, 'Skills grow on adventures. A mastered skill stays even without the gear.');
-INSERT INTO tutorial VALUES (23, 'Ready! Press the Adventure button, then click the Horse.');
+INSERT INTO tutorial VALUES (23, 'Ready! Click the <color=#ffff00ff>Horse</color> to send Anna out; the <color=#ffff00ff>Adventure</color> button shows her on the way.');
 INSERT INTO tutorial VALUES (24, 'Choose an adventure on the board and press Go.');
 INSERT INTO tutorial VALUES (25, 'The worker fights the enemies of the adventure one by one.');
 INSERT INTO tutorial VALUES (26, 'Materials found on the way come home with the worker.');
