@@ -20,7 +20,7 @@ public static partial class SceneBuilder
         ui.Book_new = Badge("Book_new", book.transform);
         ui.Shop_new = Badge("Shop_new", shop.transform);
         ui.Mission_new = Badge("Mission_new", mission.transform);
-        ui.Advanture_new = Badge("Advanture_new", adventure.transform);
+        ui.Advanture_new = Inactive(Badge("Advanture_new", adventure.transform));   // UI_shop.Start hides the others, not this one
         ui.AdvButton = adventure;
         ui.MyGameobjects = new List<GameObject>
         {
