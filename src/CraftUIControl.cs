@@ -775,18 +775,17 @@ public class CraftUIControl : MonoBehaviour
             {
                 try
                 {
-                    // In mode 3 the refund recipe is read through the temp gear's base gearID
-                    // rather than the queued id.
-                    int materialID = AF.Sys.ReadInt("gear", "material" + i.ToString(), AF.User.ReadInt("gear_temp", "gearID", gearID));
-                    int materialNeed = AF.Sys.ReadInt("gear", "materialNumber" + i.ToString(), AF.User.ReadInt("gear_temp", "gearID", gearID));
+                    // In mode 3 the refund recipe is the element's, kept in the temp gear's OnUse.
+                    int materialID = AF.Sys.ReadInt("gear", "material" + i.ToString(), AF.User.ReadInt("gear_temp", "OnUse", gearID));
+                    int materialNeed = AF.Sys.ReadInt("gear", "materialNumber" + i.ToString(), AF.User.ReadInt("gear_temp", "OnUse", gearID));
                     AF.MC.ChangeValue("material", "number", materialID, materialNeed);
-                    AF.UI_s.PutTempInStorageMagic(gearID);
-                    DisplayAvailableTabs();
                 }
                 catch
                 {
                 }
             }
+            AF.UI_s.PutTempInStorageMagic(gearID);
+            DisplayAvailableTabs();
         }
         else
         {
