@@ -469,9 +469,10 @@ public class CraftControl : MonoBehaviour {
 			return;
 		}
 
-		// The queue is reordered only after the held gear has actually been moved.
+		// The queue is reordered only after the held gear has actually been moved; the magic lab's
+		// moved on already when the gear was held.
 		AF.UI_s.PutTempInStorage(this.ItemID, this.ItemCode);
-		Reorder_CraftList();
+		if (ItemCode != 3) Reorder_CraftList();
 	}
 
 	public void TryFindSpaceInstorage() {

@@ -145,6 +145,36 @@ public class CraftingTests
     }
 
     [Fact]
+    public void AnEnchantmentHeldByAFullStorageKeepsTheQueueGoing()
+    {
+        Game game = new Game(Staff + "UPDATE user_data SET storage = 3 WHERE ID = 0;" +
+            "INSERT INTO shop_item (ID, magic, magic_user) VALUES (0, 0, 4);" +
+            "INSERT INTO material VALUES (1, 5), (5, 2), (6, 2);" +
+            "INSERT INTO gear_storage VALUES (0, 700, 0, 0, 4, 5, 0, 0, 0, 2, 30), (1, 400, 3, 0, 5, 7, 0, 0, 0, 4, 30);");
+        // The cap, then the sword, queued with Fire; then the storage fills up.
+        game.Play("click ShopItemButton#12 click");
+        for (int i = 0; i < 2; i++)
+        {
+            game.Play("click DisplayingGearButton#0 DisplayGearDetail", "click Element Button_DisplayElement -1",
+                "click Element Button_DisplayElement -1", "click CraftUIControl PutThingIntoCraftList");
+        }
+        foreach (int gearID in new[] { 401, 450, 600 })
+        {
+            AF.UI_s.PutGearInStorage(new GearClass { gearID = gearID });
+        }
+        // The cap is held, and comes out when room is made; the sword's enchantment goes on.
+        game.Play("wait 13.5");
+        Assert.Equal(700, AF.User.ReadInt("gear_temp", "gearID", 8));
+        AF.UI_s.DeleteGearInStorage(0);
+        AF.UI_s.DeleteGearInStorage(0);
+        Assert.Equal(700, AF.User.ReadInt("gear_storage", "gearID", 1));
+        game.Play("wait 14");
+        Assert.Equal(400, AF.User.ReadInt("gear_storage", "gearID", 2));
+        Assert.Equal(5, AF.User.ReadInt("gear_storage", "magic", 2));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void UpgradingAStationKeepsItsWorker()
     {
         Game game = new Game(Staff + "INSERT INTO shop_item (ID, handwork, chest, handwork_user) VALUES (0, 0, 0, 4);" +
