@@ -243,6 +243,10 @@ public class Host
         {
             throw new ArgumentException("no active InputField");
         }
+        if (!field.interactable)
+        {
+            throw new ArgumentException("the input field cannot be used now");
+        }
         field.text = text;
     }
 
