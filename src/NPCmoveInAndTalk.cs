@@ -19,7 +19,7 @@ public class NPCmoveInAndTalk : MonoBehaviour {
 		transform.position = Door.position;
 		SR.Move(Counter.position);
 		yield return new WaitForSeconds(1f / SR.speed);
-		GetComponent<CharacterSpeak>().Speak(price.ToString(), 1f, true);
+		GetComponent<CharacterSpeak>().Speak(AF.MC.GetString(300) + price, 1f, true);
 		yield return new WaitForSeconds(1f);
 		SR.Move(Door.position);
 	}

@@ -424,7 +424,7 @@ INSERT INTO Nametitle VALUES (53, 'Grand Lucky', '');
 -- ---------------------------------------------------------------------------------------------
 -- Language: the UI strings, read by MainControl.GetString(ID) and ReadString("Language", ...).
 -- Some are glued to other text, hence the leading spaces.
--- 300..307 are spare lines for the classes still being written (customer, adventure info).
+-- 300..306 are the lines of the customer (NPCmoveInAndTalk) and the adventure log (AdvantureControl).
 -- ---------------------------------------------------------------------------------------------
 CREATE TABLE Language (
     ID INTEGER,
@@ -553,7 +553,6 @@ INSERT INTO Language VALUES (303, ' is beaten!');
 INSERT INTO Language VALUES (304, ' found ');
 INSERT INTO Language VALUES (305, ' fell and comes home.');
 INSERT INTO Language VALUES (306, 'The adventure is over!');
-INSERT INTO Language VALUES (307, 'Move mode: drag a worker onto another station.');
 
 -- ---------------------------------------------------------------------------------------------
 -- tutorial: the tutor window's pages (TutorUI.SetTutor, MainControl.SetTutorUI/ShowTutorial,
