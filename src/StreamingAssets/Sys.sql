@@ -85,7 +85,7 @@ INSERT INTO gear VALUES (700, 'Leather Cap', 'A cap that brings luck.', 2, 9, 4,
 -- [750,800) code 10: rings (slot 4; atk = attribute bonus base, matk = magic bonus base).
 INSERT INTO gear VALUES (750, 'Silver Ring', 'A ring that raises one attribute.', 2, 10, 3, 4, 0, 1, 3, 336, 30, 120, 200, 1, 5, 1, NULL, NULL);
 -- [800,1001) code 11: adventure (assist) items, kept in table material like materials.
-INSERT INTO gear VALUES (800, 'Herb Potion', 'Take it on an adventure: it heals the worker.', 0, 11, 3, 0, 0, 800, 0, NULL, 10, 15, 3, 2, NULL, NULL, NULL, NULL);
+INSERT INTO gear VALUES (800, 'Herb Potion', 'A potion to take along on an adventure.', 0, 11, 3, 0, 0, 800, 0, NULL, 10, 15, 3, 2, NULL, NULL, NULL, NULL);
 
 -- [1001,1101) code 12: elements, chosen at the magic lab: 1001 + (grow-1)*6 + element-1.
 INSERT INTO gear VALUES (1001, 'Metal Essence', 'Gives gear the Metal element.', 3, 12, 0, 0, 0, 0, 0, NULL, 15, 0, 5, 1, 0, 1, NULL, NULL);

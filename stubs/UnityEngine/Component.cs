@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine: Component, Behaviour, MonoBehaviour, coroutines and yield instructions.
+// Stand-in of the Unity engine: Component, Behaviour, MonoBehaviour, coroutines and WaitForSeconds.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -26,24 +26,9 @@ namespace UnityEngine
             set { gameObject.tag = value; }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return gameObject.tag == tag;
-        }
-
         public T GetComponent<T>()
         {
             return gameObject.GetComponent<T>();
-        }
-
-        public Component GetComponent(Type type)
-        {
-            return gameObject.GetComponent(type);
-        }
-
-        public T[] GetComponents<T>()
-        {
-            return gameObject.GetComponents<T>();
         }
 
         public T GetComponentInChildren<T>(bool includeInactive = false)
@@ -121,15 +106,6 @@ namespace UnityEngine
             return coroutine;
         }
 
-        public void StopCoroutine(Coroutine coroutine)
-        {
-            if (coroutine != null)
-            {
-                coroutine.done = true;
-                coroutines.Remove(coroutine);
-            }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine coroutine in coroutines)
@@ -138,18 +114,9 @@ namespace UnityEngine
             }
             coroutines.Clear();
         }
-
-        public static void print(object message)
-        {
-            Debug.Log(message);
-        }
     }
 
-    public class YieldInstruction
-    {
-    }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
 
@@ -160,7 +127,7 @@ namespace UnityEngine
     }
 
     // A running coroutine: a stack of iterators (a yielded IEnumerator runs nested) and what it waits for.
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal readonly MonoBehaviour owner;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();

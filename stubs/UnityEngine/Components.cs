@@ -13,27 +13,9 @@ namespace UnityEngine
         }
     }
 
-    public sealed class AudioClip : Object
-    {
-        public static AudioClip Create(string name)
-        {
-            return new AudioClip { name = name };
-        }
-    }
-
     public sealed class MaterialPropertyBlock
     {
         internal Dictionary<string, object> values = new Dictionary<string, object>();
-
-        public bool isEmpty
-        {
-            get { return values.Count == 0; }
-        }
-
-        public void Clear()
-        {
-            values.Clear();
-        }
 
         public void SetFloat(string name, float value)
         {
@@ -43,18 +25,6 @@ namespace UnityEngine
         public void SetColor(string name, Color value)
         {
             values[name] = value;
-        }
-
-        public float GetFloat(string name)
-        {
-            object v;
-            return values.TryGetValue(name, out v) && v is float ? (float)v : 0f;
-        }
-
-        public Color GetColor(string name)
-        {
-            object v;
-            return values.TryGetValue(name, out v) && v is Color ? (Color)v : Color.clear;
         }
     }
 
@@ -83,17 +53,11 @@ namespace UnityEngine
     {
         public Sprite sprite { get; set; }
         public Color color { get; set; } = Color.white;
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
     }
 
     public sealed class AudioSource : Behaviour
     {
         private float volumeValue = 1f;
-
-        public AudioClip clip { get; set; }
-        public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
 
         public float volume
         {
@@ -103,21 +67,14 @@ namespace UnityEngine
 
         public void Play()
         {
-            isPlaying = true;
         }
 
         public void Stop()
         {
-            isPlaying = false;
         }
     }
 
-    public class Collider2D : Behaviour
+    public sealed class BoxCollider2D : Behaviour
     {
-    }
-
-    public sealed class BoxCollider2D : Collider2D
-    {
-        public Vector2 size { get; set; } = Vector2.one;
     }
 }

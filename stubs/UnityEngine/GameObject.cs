@@ -21,14 +21,6 @@ namespace UnityEngine
             Attach(new RectTransform());
         }
 
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type type in components)
-            {
-                AddComponent(type);
-            }
-        }
-
         // A bare object without a transform, used when cloning.
         internal GameObject(string name, bool unused)
         {
@@ -45,11 +37,6 @@ namespace UnityEngine
                 transform = (Transform)component;
             }
             Engine.components.Add(component);
-        }
-
-        public GameObject gameObject
-        {
-            get { return this; }
         }
 
         public bool activeSelf
@@ -91,11 +78,6 @@ namespace UnityEngine
             }
         }
 
-        public bool CompareTag(string tag)
-        {
-            return this.tag == tag;
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
@@ -127,18 +109,6 @@ namespace UnityEngine
                 }
             }
             return default(T);
-        }
-
-        public Component GetComponent(Type type)
-        {
-            foreach (Component component in components)
-            {
-                if (type.IsInstanceOfType(component))
-                {
-                    return component;
-                }
-            }
-            return null;
         }
 
         public T[] GetComponents<T>()
@@ -226,12 +196,6 @@ namespace UnityEngine
                 }
             }
             return found.ToArray();
-        }
-
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] found = FindGameObjectsWithTag(tag);
-            return found.Length > 0 ? found[0] : null;
         }
     }
 }

@@ -4,19 +4,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+    // Only the keys that the game reads.
     public enum KeyCode
     {
-        None = 0,
-        Backspace = 8,
-        Tab = 9,
-        Return = 13,
-        Escape = 27,
-        Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        Mouse0 = 323, Mouse1, Mouse2
+        Space = 32
     }
 
     public static class Input
@@ -26,16 +17,12 @@ namespace UnityEngine
 
         private static readonly Dictionary<string, KeyCode> keyNames = new Dictionary<string, KeyCode>
         {
-            { "space", KeyCode.Space }, { "escape", KeyCode.Escape }, { "return", KeyCode.Return },
-            { "enter", KeyCode.Return }, { "tab", KeyCode.Tab }, { "backspace", KeyCode.Backspace },
-            { "delete", KeyCode.Delete }, { "up", KeyCode.UpArrow }, { "down", KeyCode.DownArrow },
-            { "left", KeyCode.LeftArrow }, { "right", KeyCode.RightArrow },
-            { "mouse 0", KeyCode.Mouse0 }, { "mouse 1", KeyCode.Mouse1 }, { "mouse 2", KeyCode.Mouse2 }
+            { "space", KeyCode.Space }
         };
 
         public static Vector3 mousePosition { get; set; }
 
-        // Unity's key names ("space", "a", "1", "escape") or a KeyCode name ("Space").
+        // Unity's key name ("space") or a KeyCode name ("Space").
         public static KeyCode ParseKey(string name)
         {
             KeyCode key;
@@ -44,20 +31,11 @@ namespace UnityEngine
             {
                 return key;
             }
-            if (lower.Length == 1 && lower[0] >= '0' && lower[0] <= '9')
-            {
-                return KeyCode.Alpha0 + (lower[0] - '0');
-            }
             if (Enum.TryParse(name.Trim(), true, out key))
             {
                 return key;
             }
             throw new ArgumentException("Input Key named: " + name + " is unknown");
-        }
-
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return keysDown.Contains(key);
         }
 
         public static bool GetKeyDown(string name)
@@ -72,11 +50,6 @@ namespace UnityEngine
         }
 
         // For the host: these hold for the next frame only.
-        public static void SetKeyDown(KeyCode key)
-        {
-            keysDown.Add(key);
-        }
-
         public static void SetKeyDown(string name)
         {
             keysDown.Add(ParseKey(name));

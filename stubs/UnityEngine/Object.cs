@@ -52,11 +52,6 @@ namespace UnityEngine
             return !CompareBaseObjects(a, b);
         }
 
-        public static implicit operator bool(Object obj)
-        {
-            return !CompareBaseObjects(obj, null);
-        }
-
         public override bool Equals(object other)
         {
             Object otherObject = other as Object;
@@ -74,34 +69,9 @@ namespace UnityEngine
 
         // ---- Instantiate ----
 
-        public static T Instantiate<T>(T original) where T : Object
-        {
-            GameObject source = SourceOf(original);
-            return CloneOf(original, source.transform.position, source.transform.localRotation, null);
-        }
-
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return CloneOf(original, position, rotation, null);
-        }
-
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-        {
-            return CloneOf(original, position, rotation, parent);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            return Instantiate(original, parent, false);
-        }
-
-        public static T Instantiate<T>(T original, Transform parent, bool instantiateInWorldSpace) where T : Object
-        {
-            GameObject source = SourceOf(original);
-            Vector3 where = instantiateInWorldSpace || (object)parent == null
-                ? source.transform.position
-                : parent.position + source.transform.localPosition;
-            return CloneOf(original, where, source.transform.localRotation, parent);
+            return CloneOf(original, position, rotation);
         }
 
         private static GameObject SourceOf(Object original)
@@ -118,7 +88,7 @@ namespace UnityEngine
             return source;
         }
 
-        private static T CloneOf<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
+        private static T CloneOf<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject source = SourceOf(original);
             var map = new Dictionary<Object, Object>();
@@ -131,11 +101,6 @@ namespace UnityEngine
                 }
             }
             clone.name = source.name + "(Clone)";
-            if ((object)parent != null && parent != null)
-            {
-                clone.transform.parentTransform = parent;
-                parent.children.Add(clone.transform);
-            }
             clone.transform.position = position;
             clone.transform.localRotation = rotation;
             if (clone.activeInHierarchy)
@@ -250,11 +215,6 @@ namespace UnityEngine
             {
                 obj.destroyed = true;
             }
-        }
-
-        public static void DestroyImmediate(Object obj)
-        {
-            Destroy(obj);
         }
 
         // ---- Finding ----

@@ -1,6 +1,5 @@
 // Stand-in of the Unity engine: Time, Random, PlayerPrefs, Application, Screen and Debug.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -8,19 +7,13 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
         public static int frameCount { get; private set; }
         public static float timeScale { get; set; } = 1f;
 
         internal static void BeginFrame(float seconds)
         {
             frameCount++;
-            unscaledDeltaTime = seconds;
             deltaTime = seconds * timeScale;
-            unscaledTime += seconds;
-            time += deltaTime;
         }
     }
 
@@ -51,61 +44,12 @@ namespace UnityEngine
         }
     }
 
-    // Kept in memory for the run.
+    // Nothing is stored: every key reads as its default.
     public static class PlayerPrefs
     {
-        private static readonly Dictionary<string, object> values = new Dictionary<string, object>();
-
-        public static bool HasKey(string key)
-        {
-            return values.ContainsKey(key);
-        }
-
-        public static void DeleteKey(string key)
-        {
-            values.Remove(key);
-        }
-
-        public static void DeleteAll()
-        {
-            values.Clear();
-        }
-
-        public static void Save()
-        {
-        }
-
         public static float GetFloat(string key, float defaultValue = 0f)
         {
-            object v;
-            return values.TryGetValue(key, out v) && v is float ? (float)v : defaultValue;
-        }
-
-        public static int GetInt(string key, int defaultValue = 0)
-        {
-            object v;
-            return values.TryGetValue(key, out v) && v is int ? (int)v : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            object v;
-            return values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue;
-        }
-
-        public static void SetFloat(string key, float value)
-        {
-            values[key] = value;
-        }
-
-        public static void SetInt(string key, int value)
-        {
-            values[key] = value;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            values[key] = value;
+            return defaultValue;
         }
     }
 
@@ -172,11 +116,6 @@ namespace UnityEngine
         public static void Log(object message)
         {
             Console.Out.WriteLine(message == null ? "Null" : message.ToString());
-        }
-
-        public static void LogWarning(object message)
-        {
-            Log(message);
         }
 
         public static void LogError(object message)

@@ -1,18 +1,12 @@
 // Stand-in of the Unity engine: UnityEngine.UI (Text, Image, Button, Scrollbar, InputField, Outline), state only.
-using UnityEngine.EventSystems;
-
 namespace UnityEngine.UI
 {
-    public class Graphic : UIBehaviour
+    public class Graphic : MonoBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
     }
 
-    public class MaskableGraphic : Graphic
-    {
-    }
-
-    public class Text : MaskableGraphic
+    public class Text : Graphic
     {
         private string textValue = "";
 
@@ -22,24 +16,13 @@ namespace UnityEngine.UI
             get { return textValue; }
             set { textValue = value ?? ""; }
         }
-
-        public int fontSize { get; set; } = 14;
     }
 
-    public class Image : MaskableGraphic
+    public class Image : Graphic
     {
-        public enum Type
-        {
-            Simple,
-            Sliced,
-            Tiled,
-            Filled
-        }
-
         private float fill = 1f;
 
         public Sprite sprite { get; set; }
-        public Type type { get; set; }
 
         public float fillAmount
         {
@@ -48,15 +31,16 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Selectable : UIBehaviour
+    public class Selectable : MonoBehaviour
     {
+        private Image imageValue;
+
         public bool interactable { get; set; } = true;
-        public Graphic targetGraphic { get; set; }
 
         public Image image
         {
-            get { return (targetGraphic as Image) ?? GetComponent<Image>(); }
-            set { targetGraphic = value; }
+            get { return imageValue ?? GetComponent<Image>(); }
+            set { imageValue = value; }
         }
     }
 
@@ -67,18 +51,11 @@ namespace UnityEngine.UI
     public class Scrollbar : Selectable
     {
         private float valueField;
-        private float sizeField = 0.2f;
 
         public float value
         {
             get { return valueField; }
             set { valueField = Mathf.Clamp01(value); }
-        }
-
-        public float size
-        {
-            get { return sizeField; }
-            set { sizeField = Mathf.Clamp01(value); }
         }
     }
 
@@ -108,13 +85,8 @@ namespace UnityEngine.UI
         }
     }
 
-    public class BaseMeshEffect : UIBehaviour
+    public class Shadow : MonoBehaviour
     {
-    }
-
-    public class Shadow : BaseMeshEffect
-    {
-        public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
         public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
     }
 
@@ -125,15 +97,7 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.EventSystems
 {
-    public abstract class UIBehaviour : MonoBehaviour
-    {
-    }
-
-    public class BaseEventData
-    {
-    }
-
-    public class PointerEventData : BaseEventData
+    public class PointerEventData
     {
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
