@@ -186,6 +186,7 @@ public class SwitchGearButton : MonoBehaviour {
         CR.Price.text = AF.Sys.ReadString("Language", AF.Language[AF.LanguageSetting], 16) + AF.User.ReadInt("gear_onuse", "price", StuffID * 5 + code);
         CR.Crafter.text = AF.Sys.ReadString("Language", AF.Language[AF.LanguageSetting], 17) + " " + AF.User.ReadString("stuff", "Name", gearDB.crafter);
         CR.Button.text = AF.MC.GetString(18);
+        CR.Button1.transform.parent.gameObject.SetActive(false);
         CR.SkillExp.gameObject.SetActive(true);
         int Exp;
         if (AF.User.Exist("stuff_skill", "stuff" + StuffID.ToString(), skillID))

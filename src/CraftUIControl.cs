@@ -395,7 +395,7 @@ public class CraftUIControl : MonoBehaviour
     {
         SetAllSubFramDisable();
         AF.UI_s.Craft_gear.SetActive(true);
-        CraftButton.GetComponentInChildren<Text>().text = AF.MC.GetString(45);
+        CraftButton.GetComponentInChildren<Text>(true).text = AF.MC.GetString(45);
 
         //mygear
         if (ItemCode == 3)

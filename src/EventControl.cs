@@ -12,6 +12,9 @@ public class EventControl : MonoBehaviour {
 	public float LineSeconds = 3f;
 
 	public void Act(int id){
+		if(Onevent){
+			return;
+		}
 		Onevent = true;
 		StartCoroutine(Play(id));
 	}

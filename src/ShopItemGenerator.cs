@@ -261,6 +261,7 @@ public class ShopItemGenerator : MonoBehaviour {
             {
                 if (go.GetComponent<CraftControl>().ItemID==itemID&&go.GetComponent<CraftControl>().ItemCode==Itemcode)
                 {
+                    go.GetComponent<CraftControl>().StopWorking();
                     Destroy(go.GetComponent<CraftControl>().stuff);//別用this
                 }
             }

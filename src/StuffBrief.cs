@@ -16,7 +16,7 @@ public class StuffBrief : MonoBehaviour {
 		itemCode = 0;
 		stuffSprite.sprite = AF.item.Character [StuffID];
 		StuffDetail [0].text = AF.User.ReadString ("stuff", "Name", StuffID);
-		B_detail.GetComponentInChildren<Text> ().text = AF.MC.GetString (22);
+		B_detail.GetComponentInChildren<Text> (true).text = AF.MC.GetString (22);
 		for (int i=0;i<4;i++){
 			StuffDetail [i+1].text = AF.User.ReadInt ("stuff", AF.Attribute[i+1], StuffID).ToString();
 			StuffDetail [i+1].color = Color.white;

@@ -15,7 +15,7 @@ public class ShopTests
         "INSERT INTO shop_item (ID, handwork, chest) VALUES (0, 0, 0);" +
         "INSERT INTO Mission VALUES (0, 2), (1, 1), (2, 1);";
     // Anna at the work table, a Wooden Sword in its queue (10 s).
-    const string Crafting = "UPDATE shop_item SET handwork_user = 2 WHERE ID = 0; UPDATE CraftingList SET handwork0 = 400 WHERE ID = 0;";
+    public const string Crafting = "UPDATE shop_item SET handwork_user = 2 WHERE ID = 0; UPDATE CraftingList SET handwork0 = 400 WHERE ID = 0;";
 
     static CraftControl Table => AF.UI_s.ShopItemButtons[8].GetComponent<ShopItemButton>().CC;
 

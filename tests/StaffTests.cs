@@ -39,6 +39,20 @@ public class StaffTests
     }
 
     [Fact]
+    public void AWorkerTakenOffStopsTheCraftAndTheQueueWaitsForHerReturn()
+    {
+        Game game = new Game(ShopTests.AfterTutorial + ShopTests.Crafting);
+        CraftControl table = AF.UI_s.ShopItemButtons[8].GetComponent<ShopItemButton>().CC;
+        game.Play("wait 2", Card, "click StuffBrief workButton", "wait 15");
+        Assert.False(table.crafting);
+        Assert.Equal(0, AF.User.CountID("gear_storage"));
+        Assert.Equal(400, AF.User.ReadInt("CraftingList", "handwork0", 0));
+        game.Play("click StuffBrief workButton", "wait 12");
+        Assert.Equal(400, AF.User.ReadInt("gear_storage", "gearID", 0));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TheCardShowsBonusesElementsAndTakesANewName()
     {
         // Iron Sword (Fire 6-9) in the main hand, Silver Ring (STR +5, Fire) and its Wisdom Up (INT +10);
@@ -93,6 +107,7 @@ public class StaffTests
         shown = game.Play("click SwitchGearButton#1 displayGearDetail");
         Assert.Contains("CraftResult/Title/titleText: " + AF.MC.GetString(55), shown);
         Assert.Contains("CraftResult/GearATK: DEF 5-6", shown);
+        Assert.False(AF.UI_s.Gear_result.GetComponentInChildren<CraftResult>().Button1.isActiveAndEnabled);
         Assert.Contains("Canvas/Gear_result [closed]", game.Play("click CraftResult ButtonClicked"));
         shown = game.Play("click SwitchGearButton#1 unequip");
         Assert.Null(Worn(1));

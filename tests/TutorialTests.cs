@@ -34,6 +34,24 @@ public class TutorialTests
     }
 
     [Fact]
+    public void WorkAtStepTwoAndTheSwordAtStepThreeGoThroughWithTheirWindowsHidden()
+    {
+        // Step 2: the work table and the chest are bought, Anna waits in the staff list.
+        Game game = new Game(
+            "UPDATE user_data SET tutorial = 2, money = 50 WHERE ID = 0;" +
+            "INSERT INTO stuff VALUES (2, 'Anna', 100, 0, 10, 0, 12, 0, 8, 0, 10, 0, 10, 0, 2, NULL, NULL, NULL, NULL, NULL);" +
+            "INSERT INTO shop_item (ID, handwork, chest) VALUES (0, 0, 0);" +
+            "INSERT INTO material VALUES (1, 4);" +
+            "INSERT INTO Mission VALUES (0, 2), (1, 0);");
+        game.Play("click UI_shop ButtonStuff", "click StuffBrief workButton");
+        Assert.Equal(3, AF.User.ReadInt("user_data", "tutorial", 0));
+        game.Play("click ShopItemButton#8 click", "click DisplayingGearButton DisplayGearDetail", "click DisplayingGearButton DisplayGearDetail");
+        Assert.Equal(4, AF.User.ReadInt("user_data", "tutorial", 0));
+        Assert.Equal(400, AF.User.ReadInt("CraftingList", "handwork0", 0));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
     public void TheTutorialResumesAtASavedStep()
     {
         // Step 6: the horse is bought, Anna still at the work table.
@@ -75,6 +93,8 @@ public class TutorialTests
         string shown = game.Play("click Mission Deliver");
         Assert.Contains("Canvas/Mission_UI [closed]", shown);
         Assert.True(AF.EC.Onevent);
+        // Delivered again while its lines play, the event is not started a second time.
+        game.Play("wait 1", "click UI_shop ButtonMission", "click Mission Deliver");
         shown += game.Play("wait 10");
         Assert.Matches("(?s)" + Line(1100) + ".*" + Line(1101) + ".*" + Line(1102) + ".*Mission complete", shown);
         // Cleo hired once, her recipes open, no gold; mission 11 seen and gone from the list.
