@@ -111,9 +111,10 @@ public static partial class SceneBuilder
 
         // Crafting: the queue, the tabs, the gear list and the chosen gear.
         Transform c = (craft.CraftUIthings = Obj("CraftUIthings", p)).transform;
-        craft.CraftingFrame = Many(9, i => Obj("CraftingFrame" + i, c));        // CraftingGearOnclick.OnMouseDown
+        craft.CraftingFrame = Many(9, i => Obj("CraftingFrame" + i, c));        // CraftingGearOnclick.OnMouseDown (1..8)
         craft.CraftingGear = Many(9, i => Outlined("CraftingGear", craft.CraftingFrame[i].transform));
-        for (int i = 0; i < 9; i++)
+        // Frame 0 is the craft in progress: only the waiting entries take a click.
+        for (int i = 1; i < 9; i++)
         {
             craft.CraftingFrame[i].AddComponent<CraftingGearOnclick>().MyID = i;
         }

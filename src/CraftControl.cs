@@ -360,7 +360,7 @@ public class CraftControl : MonoBehaviour {
 			//change the CraftingList order
 			this.Reorder_CraftList();
 			//refresh the item detail list's quantity
-			if (AF.UI_s.Craft_UI.activeSelf && AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().CC == this) AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().DisplayGear(AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().DisplayingGearID);
+			if (AF.UI_s.Craft_UI.activeSelf && AF.UI_s.Craft_gear.activeSelf && AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().CC == this) AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().DisplayGear(AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().DisplayingGearID);
 
 			//record the number of crafted item with this gear
 			int CFC = AF.fomula.GearCode(this.GearID);

@@ -114,6 +114,7 @@ public class CraftUIControl : MonoBehaviour
         text_title.text = AF.Sys.ReadString("gear", "name" + AF.Lang[AF.LanguageSetting], shopItemCode);
         Shop_item.sprite = AF.item.GearList[shopItemCode];
         UpgradeButton.text = AF.MC.GetString(19);
+        UpgradeButton.transform.parent.GetComponent<Button>().interactable = true;
         // A stone count above 1 is the last upgrade level, so the button shows the other label and
         // is disabled.
         if(itemUpgradeStone > 1)
@@ -758,19 +759,19 @@ public class CraftUIControl : MonoBehaviour
 
     public void TakeThingsFromCraftList(int gearID, int MyID)
     {
+        // An enchantment's gear goes back to the storage, so with the storage full it stays queued.
+        int StorageNumber = AF.User.CountID("gear_storage");
+        int Storage = AF.User.ReadInt("user_data", "storage", 0);
+        if (ItemCode == 3 && StorageNumber >= Storage)
+        {
+            return;
+        }
         // Removing from the queue shifts later entries down so the slots stay contiguous, and the
         // queue is redrawn before any refund.
         AF.MC.DeleteAndReorder("CraftingList", AF.ItemName[ItemCode] + ItemID.ToString(), MyID);
         DisplayCraftingGears();
         if (ItemCode == 3)
         {
-            int StorageNumber = AF.User.CountID("gear_storage");
-            int Storage = AF.User.ReadInt("user_data", "storage", 0);
-            if(StorageNumber >= Storage)
-            {
-                return;
-            }
-            
             for (int i = 0; i <= 1; i++)
             {
                 try

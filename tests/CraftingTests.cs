@@ -35,7 +35,7 @@ public class CraftingTests
         Assert.True(UI.CraftingFrame[1].activeSelf);
         Assert.Contains("GearName: Iron Sword", screen);
         // The queued one clicked away gives its materials back.
-        game.Play("click CraftingGearOnclick#1 OnMouseDown");
+        game.Play("click CraftingGearOnclick OnMouseDown");
         Assert.False(UI.CraftingFrame[1].activeSelf);
         Assert.Equal(2, Material(200));
         Assert.Equal(9, Material(1));
@@ -54,8 +54,9 @@ public class CraftingTests
         Assert.Equal(1, AF.User.ReadInt("CraftAvailable", "available", 401));
 
         // At the furnace Bruno's VIT and luck always give a second ingot and the bonus Steel Ingot.
+        // It is made while the furnace's window is open again with no gear chosen.
         screen = game.Play("click CraftUIControl close", "click ShopItemButton#0 click", "click DisplayingGearButton DisplayGearDetail",
-            "click DisplayingGearButton DisplayGearDetail", "wait 1");
+            "click DisplayingGearButton DisplayGearDetail", "click CraftUIControl close", "click ShopItemButton#0 click", "wait 1");
         Assert.Equal(8, Material(0));
         Assert.Equal(4, Material(200));
         Assert.Equal(1, Material(201));
@@ -124,7 +125,7 @@ public class CraftingTests
             "click CraftUIControl PutThingIntoCraftList");
         Assert.Equal(0, Material(6));
         Assert.Equal(1, AF.User.CountID("gear_storage"));
-        game.Play("click CraftingGearOnclick#1 OnMouseDown");
+        game.Play("click CraftingGearOnclick OnMouseDown");
         Assert.Equal(1, Material(5));
         Assert.Equal(1, Material(6));
         Assert.Equal(5, Material(1));
@@ -162,6 +163,9 @@ public class CraftingTests
         {
             AF.UI_s.PutGearInStorage(new GearClass { gearID = gearID });
         }
+        // With no room for it, the sword's enchantment cannot be clicked away.
+        game.Play("click CraftingGearOnclick OnMouseDown");
+        Assert.True(AF.User.Exist("CraftingList", "magic0", 1));
         // The cap is held, and comes out when room is made; the sword's enchantment goes on.
         game.Play("wait 13.5");
         Assert.Equal(700, AF.User.ReadInt("gear_temp", "gearID", 8));
@@ -172,6 +176,34 @@ public class CraftingTests
         Assert.Equal(400, AF.User.ReadInt("gear_storage", "gearID", 2));
         Assert.Equal(5, AF.User.ReadInt("gear_storage", "magic", 2));
         Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void OnlyTheWaitingEntriesOfTheQueueTakeAClick()
+    {
+        // Cleo at the furnace: an Iron Ingot in progress, a Steel Ingot waiting behind it.
+        Game game = new Game(Staff + "INSERT INTO shop_item (ID, furnace, chest, furnace_user) VALUES (0, 0, 0, 4);" +
+            "INSERT INTO material VALUES (0, 2), (200, 2), (6, 1); INSERT INTO CraftAvailable VALUES (201, 0);");
+        game.Play("click ShopItemButton#0 click", "click DisplayingGearButton#0 DisplayGearDetail", "click DisplayingGearButton#0 DisplayGearDetail",
+            "click DisplayingGearButton#1 DisplayGearDetail", "click DisplayingGearButton#1 DisplayGearDetail");
+        Assert.Equal(0, Material(6));
+        game.Play("click CraftingGearOnclick OnMouseDown", "wait 12");
+        // The Steel Ingot is paid back and the Iron Ingot is made.
+        Assert.Equal(1, Material(6));
+        Assert.True(Material(200) > 2);
+        Assert.False(AF.User.Exist("CraftingList", "furnace0", 0));
+        Assert.Empty(Engine.Exceptions);
+    }
+
+    [Fact]
+    public void UpgradeIsOffOnlyAtTheLastLevel()
+    {
+        Game game = new Game(Staff + "INSERT INTO shop_item (ID, furnace, forge, chest, furnace_user, forge_user) VALUES (0, 2, 0, 0, 3, 2);");
+        UnityEngine.UI.Button upgrade = UI.UpgradeButton.transform.parent.GetComponent<UnityEngine.UI.Button>();
+        game.Play("click ShopItemButton#0 click");
+        Assert.False(upgrade.interactable);
+        game.Play("click CraftUIControl close", "click ShopItemButton#4 click");
+        Assert.True(upgrade.interactable);
     }
 
     [Fact]
