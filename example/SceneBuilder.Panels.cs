@@ -171,7 +171,7 @@ public static partial class SceneBuilder
         Btn("TakeOff", a);                                                      // ButtonAdvantureAssistItemTakeOff
         Transform f = (ui.Craft_Advanture = Obj("Craft_Advanture", a)).transform;
         Text name = Label("Advanture_text2", f);
-        Text choice = Label("Advanture_text3", f);
+        Text choice = ButtonText("Choice", "Advanture_text3", f);               // ButtonAdvantureChoice
         Text depart = ButtonText("Depart", "Advanture_text4", f);               // GotoAdvanture
         craft.Advanture_text = new List<Text> { state, progress, name, choice, depart, assistName };
         craft.NewAvailebleAdvanture = Badge("NewAvailebleAdvanture", f);
@@ -433,7 +433,7 @@ public static partial class SceneBuilder
         lanes.HPbar1 = Many(4, i => Img("HPbar1_" + i, lanes.Images0[i].transform).gameObject);
         lanes.Info = Many(4, i => Label("Info" + i, lanes.Images0[i].transform));
         lanes.Mission_text = Many(4, i => Label("Mission_text" + i, lanes.Images0[i].transform));
-        lanes.Button_text = Many(4, i => ButtonText("PullOut" + i, "Button_text" + i, lanes.Images0[i].transform)); // UI_advanture.CallAdvantureResult i
+        lanes.Button_text = Many(4, i => Label("Button_text" + i, Btn("PullOut" + i, lanes.Images0[i].transform).transform, "Pull out")); // UI_advanture.CallAdvantureResult i
         lanes.Hint = Label("Hint", board.transform);
         ui.Advanture = page;
         ui.Adv_UI = board;

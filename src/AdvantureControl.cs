@@ -44,6 +44,7 @@ public class AdvantureControl : MonoBehaviour {
 		Log.Clear();
 		// The lane's adventure view; the result window hides it again.
 		UI.Advanture[CC.ItemID].SetActive(true);
+		UI.Mission_text[CC.ItemID].text=AF.Sys.ReadString("Advanture","name"+AF.Lang[AF.LanguageSetting],AdvID);
 		AF.User.WriteInt("Advanture","AdvPlayed",AdvID,1);
 		StopAllCoroutines();
 		StartCoroutine(Adventure());
@@ -221,6 +222,7 @@ public class AdvantureControl : MonoBehaviour {
 	public void close(){
 		StopAllCoroutines();
 		UI.Info[CC.ItemID].text="";
+		UI.Mission_text[CC.ItemID].text="";
 		SetBar(UI.HPbar0[CC.ItemID],0);
 		SetBar(UI.HPbar1[CC.ItemID],0);
 		foreach(GameObject g in Prefabs){

@@ -945,6 +945,20 @@ public class CraftUIControl : MonoBehaviour
         }
     }
 
+    public void ButtonAdvantureChoice()
+    {
+        // Moves the shown adventure to its next unlocked row, code * 4 + 1 to code * 4 + 3, and
+        // back to 0 after the last.
+        int AdvCode = DisplayingGearID;
+        int AdvChoice = AF.User.ReadInt("user_data", "AdvChoice" + AdvCode.ToString(), 0);
+        do
+        {
+            AdvChoice = (AdvChoice + 1) % 4;
+        } while (AdvChoice != 0 && !AF.User.IDExist("Advanture", AdvCode * 4 + AdvChoice));
+        AF.User.WriteInt("user_data", "AdvChoice" + AdvCode.ToString(), 0, AdvChoice);
+        Button_AdvantureDetail(AdvCode);
+    }
+
     public void DisplayAvailableAdvanture()
     {
         UpdataAdvantureState();
