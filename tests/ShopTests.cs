@@ -17,7 +17,7 @@ public class ShopTests
     // Anna at the work table, a Wooden Sword in its queue (10 s).
     public const string Crafting = "UPDATE shop_item SET handwork_user = 2 WHERE ID = 0; UPDATE CraftingList SET handwork0 = 400 WHERE ID = 0;";
 
-    static CraftControl Table => AF.UI_s.ShopItemButtons[8].GetComponent<ShopItemButton>().CC;
+    public static CraftControl Table => AF.UI_s.ShopItemButtons[8].GetComponent<ShopItemButton>().CC;
 
     [Fact]
     public void ANewGameShowsThePetChosenAndPlaysTheFirstEvent()

@@ -42,9 +42,8 @@ public class StaffTests
     public void AWorkerTakenOffStopsTheCraftAndTheQueueWaitsForHerReturn()
     {
         Game game = new Game(ShopTests.AfterTutorial + ShopTests.Crafting);
-        CraftControl table = AF.UI_s.ShopItemButtons[8].GetComponent<ShopItemButton>().CC;
         game.Play("wait 2", Card, "click StuffBrief workButton", "wait 15");
-        Assert.False(table.crafting);
+        Assert.False(ShopTests.Table.crafting);
         Assert.Equal(0, AF.User.CountID("gear_storage"));
         Assert.Equal(400, AF.User.ReadInt("CraftingList", "handwork0", 0));
         game.Play("click StuffBrief workButton", "wait 12");
