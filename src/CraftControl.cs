@@ -131,6 +131,9 @@ public class CraftControl : MonoBehaviour {
 
 		if (stuff == null)  return;
 
+		// A finished gear held for want of room comes first: nothing new starts until it is moved.
+		if (AF.UI_s.CheckGearInTemp(this.ItemID, this.ItemCode)) return;
+
 		// Only queue entry 0 is the active craft. An empty queue hides the station and stops its
 		// animation.
 		if (AF.User.Exist("CraftingList", AF.ItemName[this.ItemCode]+ItemID.ToString(), 0)) {
@@ -198,11 +201,11 @@ public class CraftControl : MonoBehaviour {
 
 			//calculate the craft speed
 			if (ItemCode == 0) {
-				// Furnace (code 0) uses attribute 4, and codes 1 and 2 use attribute code+1. This
+				// Furnace (code 0) uses attribute 4, and codes 1 and 2 use attribute code. This
 				// matches the attribute that gains experience in CreateAttributeAdd.
 				this.StuffPoint = AF.User.ReadInt("stuff", AF.Attribute[4], this.StuffID);
 			} else {
-				this.StuffPoint = AF.User.ReadInt("stuff", AF.Attribute[this.ItemCode + 1], this.StuffID);
+				this.StuffPoint = AF.User.ReadInt("stuff", AF.Attribute[this.ItemCode], this.StuffID);
 			}
 
 			this.WaitingTime = AF.Sys.ReadInt("gear", "waiting", this.GearID);
@@ -329,7 +332,8 @@ public class CraftControl : MonoBehaviour {
 				
 			} else {
 				AF.UI_s.PutGearInTemp(gear, this.ItemID, this.ItemCode);
-				// The magic lab advances its queue even when the result goes to the holding slot.
+				// The magic lab advances its queue even when the result goes to the holding slot;
+				// the next entry waits until the slot is emptied.
 				this.Reorder_CraftList();
 				AF.MC.RenewInfoColor(AF.MC.GetString(287), Color.red);
 			}
@@ -470,9 +474,9 @@ public class CraftControl : MonoBehaviour {
 		}
 
 		// The queue is reordered only after the held gear has actually been moved; the magic lab's
-		// moved on already when the gear was held.
+		// moved on already when the gear was held, and its next entry starts now.
 		AF.UI_s.PutTempInStorage(this.ItemID, this.ItemCode);
-		if (ItemCode != 3) Reorder_CraftList();
+		if (ItemCode != 3) Reorder_CraftList(); else SetCraftingItem();
 	}
 
 	public void TryFindSpaceInstorage() {

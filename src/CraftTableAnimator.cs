@@ -18,6 +18,7 @@ public class CraftTableAnimator : MonoBehaviour
     public void close()
     {
         StopAllCoroutines();
+        Saw.SetActive(true);
         // Errors from a missing worker or animator are swallowed, so closing still works without
         // one.
         try
@@ -29,7 +30,8 @@ public class CraftTableAnimator : MonoBehaviour
     }
     /// <summary>
     /// One pass per material slot the gear has, 0 to 2: grab, three saw strokes, then the bottle.
-    /// The coroutine then starts itself again, so it runs until close stops all coroutines.
+    /// The coroutine then starts itself again a frame later, so it runs until close stops all
+    /// coroutines.
     /// </summary>
     IEnumerator work()
     {
@@ -69,6 +71,7 @@ public class CraftTableAnimator : MonoBehaviour
                 Instantiate(AF.item.Partical_Shop[5], CA.LeftHandWeapon.transform.GetComponentInChildren<SpriteRenderer>().transform.position, Quaternion.identity);
                 yield return new WaitForSeconds(1.5f);
             }
+        yield return null;
         StartCoroutine(work());
     }
 }

@@ -301,7 +301,6 @@ public class CraftUIControl : MonoBehaviour
             StuffExplain.text = AF.MC.GetString(66);
             StuffDetail.text = (AF.Sys.ReadString("Language", AF.Language[AF.LanguageSetting], 22));
             StuffDetail.GetComponentInParent<Button>().interactable = false;
-            return;
         }
         else
         {

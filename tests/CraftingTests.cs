@@ -39,9 +39,9 @@ public class CraftingTests
         Assert.False(UI.CraftingFrame[1].activeSelf);
         Assert.Equal(2, Material(200));
         Assert.Equal(9, Material(1));
-        // The sword takes 20 s at STR 0; Anna's STR 10 makes it 20 / 1.1 s (5.3 s have passed).
+        // The sword takes 20 s at STR 0; Anna's STR 10 (not her DEX 12) makes it 20 / 1.1 s (5.3 s have passed).
         game.Play("wait 5");
-        Assert.InRange(Station(1).craft_rate, 5.2f * 1.1f / 20, 5.4f * 1.1f / 20);
+        Assert.InRange(Station(1).craft_rate, 5.25f * 1.1f / 20, 5.35f * 1.1f / 20);
         screen = game.Play("wait 14");
         GearClass sword = new GearClass();
         AF.UI_s.PutDBInGear("gear_storage", 0, ref sword);
@@ -166,9 +166,11 @@ public class CraftingTests
         // With no room for it, the sword's enchantment cannot be clicked away.
         game.Play("click CraftingGearOnclick OnMouseDown");
         Assert.True(AF.User.Exist("CraftingList", "magic0", 1));
-        // The cap is held, and comes out when room is made; the sword's enchantment goes on.
+        // The cap is held, and the sword's enchantment waits until room is made and the cap comes out.
         game.Play("wait 13.5");
         Assert.Equal(700, AF.User.ReadInt("gear_temp", "gearID", 8));
+        game.Play("wait 14");
+        Assert.False(Station(3).crafting);
         AF.UI_s.DeleteGearInStorage(0);
         AF.UI_s.DeleteGearInStorage(0);
         Assert.Equal(700, AF.User.ReadInt("gear_storage", "gearID", 1));
