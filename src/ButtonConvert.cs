@@ -355,6 +355,12 @@ public class TutorUI : MonoBehaviour {
                     {
                         previousNoBackSla += wordA[n];
                         previousBackSla += wordA[n];
+                        // A tag with no value ends here.
+                        if (wordA[n] == '>')
+                        {
+                            surround = false;
+                            surroundEnd = true;
+                        }
                         continue;
                     }
                 }

@@ -25,9 +25,11 @@ public class MapSelfMove : MonoBehaviour {
 			}
 			// It moves 8 units a second toward the sign of each axis, not straight to the corner.
 			transform.Translate(new Vector3(i,j,0) * 8 * Time.deltaTime);
-			// It stops only after both axes reach ±32, and then chooses a different corner.
-			if(transform.position.x <= -32 || transform.position.x >= 32){
-				if(transform.position.y <= -32 || transform.position.y >= 32){
+			// It stops at the chosen corner once both axes have reached it, and then chooses a
+			// different corner.
+			if((transform.position.x - NewPosition.x) * i >= 0){
+				if((transform.position.y - NewPosition.y) * j >= 0){
+					transform.position = new Vector3(NewPosition.x, NewPosition.y, transform.position.z);
 					MapMove = false;
 					OldPosition = NewPosition;
 					SetMapMove();

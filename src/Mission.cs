@@ -136,8 +136,8 @@ public class Mission : MonoBehaviour
         }
         else if (First[0] == 'W')
         {
-            // W counts stored gear with the given gearID. Fields from the third on are stat tests,
-            // each failed test subtracting one from the count.
+            // W counts stored gear with the given gearID. Fields from the third on are stat tests;
+            // a gear that fails one is taken off the count once, and its other tests are skipped.
             int code = int.Parse(Requires[0].Remove(0, 1));
             int Num = int.Parse(Requires[1].Remove(0, 1));
             int hasNum = 0;
@@ -146,8 +146,6 @@ public class Mission : MonoBehaviour
                 if (AF.User.ReadInt("gear_storage", "gearID", i) == code)
                 {
                     hasNum++;
-                    // A gear failing two tests subtracts twice, so hasNum can drop below what was
-                    // counted, even under zero.
                     for (int j = 2; j < Requires.Length; j++)
                     {
                         char[] StatQ = Requires[j].ToCharArray();
@@ -157,6 +155,7 @@ public class Mission : MonoBehaviour
                             if (AF.User.ReadInt("gear_storage", "magic", i) != Sq)
                             {
                                 hasNum--;
+                                break;
                             }
                         }
                         else if (StatQ[0] == 'A')
@@ -167,6 +166,7 @@ public class Mission : MonoBehaviour
 
 
                                 hasNum--;
+                                break;
                             }
 
                         }
@@ -176,6 +176,7 @@ public class Mission : MonoBehaviour
                             if (AF.User.ReadInt("gear_storage", "magic_ATK_max", i) < MAT)
                             {
                                 hasNum--;
+                                break;
                             }
                         }
                     }

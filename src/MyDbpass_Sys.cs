@@ -33,6 +33,7 @@ public class MyDbpass_Sys : MonoBehaviour
         }
 
 
+        READ.Close();
         return GetInt;
     }
 
@@ -55,6 +56,7 @@ public class MyDbpass_Sys : MonoBehaviour
             }
 
         }
+        READ.Close();
         return GetString;
     }
 
@@ -79,6 +81,7 @@ public class MyDbpass_Sys : MonoBehaviour
 
         }
 
+        READ.Close();
         return GetBool;
     }
 
@@ -92,6 +95,7 @@ public class MyDbpass_Sys : MonoBehaviour
         {
             GetCount = READ.GetInt32(0);
         }
+        READ.Close();
         return GetCount;
 
     }

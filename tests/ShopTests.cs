@@ -23,6 +23,15 @@ public class ShopTests
     public void ANewGameShowsThePetChosenAndPlaysTheFirstEvent()
     {
         Game game = new Game(null, "Start");
+        // The title picture drifts from corner to corner of ±32 and stops at the one chosen.
+        Transform map = Object.FindObjectOfType<MapSelfMove>().transform;
+        float far = 0;
+        for (int i = 0; i < 600; i++)
+        {
+            game.Host.Frame();
+            far = System.Math.Max(far, System.Math.Max(System.Math.Abs(map.position.x), System.Math.Abs(map.position.y)));
+        }
+        Assert.Equal(32f, far);
         game.Play("click Petchoose SetPet 1");
         int pet = Object.FindObjectOfType<Petchoose>().PetID;
         string shown = game.Play("click StartMenu StartGame");

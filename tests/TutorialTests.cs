@@ -116,17 +116,18 @@ public class TutorialTests
         {
             db.Open();
             SqliteCommand command = db.CreateCommand();
-            command.CommandText = "INSERT INTO tutorial VALUES (900, 'Press <color=#ffff00ff>Go</color> and <color=#00ff00ff>Run</color>@ now, then wait a little for it.')";
+            command.CommandText = "INSERT INTO tutorial VALUES (900, 'Press <b>A</b>, <color=#ffff00ff>Go</color> and <color=#00ff00ff>Run</color>@ now, then wait a bit for it.')";
             command.ExecuteNonQuery();
             try
             {
                 TutorUI tutor = AF.MC.Tutor;
                 tutor.SetTutor(900);
                 // English lines break at the first space from the 40th character on; each tagged
-                // character carries its own tags, the second tag too; '@' is dropped and not counted.
+                // character carries its own tags, a tag with no value and the second tag too; '@' is
+                // dropped and not counted.
                 string go = "<color=#ffff00ff>G</color><color=#ffff00ff>o</color>";
                 string run = "<color=#00ff00ff>R</color><color=#00ff00ff>u</color><color=#00ff00ff>n</color>";
-                Assert.Equal("Tutorial\nPress " + go + " and " + run + " now, then wait a little \nfor it.  ", tutor.T.text);
+                Assert.Equal("Tutorial\nPress <b>A</b>, " + go + " and " + run + " now, then wait a bit \nfor it.  ", tutor.T.text);
                 // Paging stays within 0 and the furthest panel shown.
                 tutor.ResetTutor(1);
                 Assert.Equal(900, tutor.ID);
