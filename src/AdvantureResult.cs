@@ -100,6 +100,8 @@ public class AdvantureResult : MonoBehaviour {
 			// Index 0 caps at 9999 with HPEXP costs; the other five cap at 999 with Exp costs.
 			if(i==0){
 				if(Current>=9999){
+					// A capped attribute's bar stays empty, as it ends when the cap is reached.
+					AttributeExp[i].fillAmount=ExpValue[i]=0f;
 					continue;	
 				}
 				// Starting fill is the old remainder over the cost of the current level, e.g. 30
@@ -122,6 +124,7 @@ public class AdvantureResult : MonoBehaviour {
 				ExpValue[i]=EXPInt/(float)(AF.fomula.HPEXP(Current));
 			}else{
 				if(Current>=999){
+					AttributeExp[i].fillAmount=ExpValue[i]=0f;
 					continue;	
 				}
 				AttributeExp[i].fillAmount=EXPLeft/(float)(AF.fomula.Exp(Current));

@@ -41,6 +41,7 @@ public class UI_advanture : MonoBehaviour {
 				Button_text[i].GetComponentInParent<Button>().interactable=true;
 				act[i]=false;
 				actAvailable[i]=false;
+				break;
 			}
 		}
 	}

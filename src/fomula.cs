@@ -528,8 +528,9 @@ public class fomula : MonoBehaviour {
 		}
 		
 		//抓MDEF差距
-		List<int> MDEFmin = EC.MDEFmin;
-		List<int> MDEFmax = EC.MDEFmax;
+		// Copies, so that a buff raises this hit's defence and not the enemy's stored one.
+		List<int> MDEFmin = new List<int>(EC.MDEFmin);
+		List<int> MDEFmax = new List<int>(EC.MDEFmax);
 		if(EC.Statu[21] > 0){
 			for(int i = 0; i < 6; ++i){
 				MDEFmin[i] = (int)(MDEFmin[i] * 2.0f);

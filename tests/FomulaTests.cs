@@ -104,6 +104,11 @@ public class FomulaTests
         Assert.Equal(180, F.MagicDamageCalculat(me, enemy, 1, 100));
         me.skills.Add(246);
         Assert.Equal(360, F.MagicDamageCalculat(me, enemy, 1, 100));
+        // A magic-defence buff raises each hit's defence alike, and not the enemy's own.
+        enemy.Statu[21] = 1;
+        int buffed = F.MagicDamageCalculat(me, enemy, 1, 100);
+        Assert.Equal(buffed, F.MagicDamageCalculat(me, enemy, 1, 100));
+        Assert.Equal(10, enemy.MDEFmin[1]);
     }
 
     [Fact]
