@@ -78,7 +78,7 @@ public class DisplayAvailableGear : MonoBehaviour, IBeginDragHandler, IDragHandl
 				}
 			}
 			// Three rows fit without scrolling, so only a fourth row turns the scrollbar on.
-			if(y>2){
+			if(y>3||y==3&&x>0){
 				Scrollbar.SetActive (true);
 				Scrollable=true;
 			}else{

@@ -130,8 +130,7 @@ public class DisplaySkills : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 			gameObject.GetComponent<RectTransform>().sizeDelta=new Vector2(gameObject.GetComponent<RectTransform>().sizeDelta.x, gameObject.GetComponent<RectTransform>().sizeDelta.y*i); 
 		}
 
-		// Selects the first skill so the detail view is filled. An empty list has no element 0 and
-		// throws here.
-		Buttons[0].GetComponent<DisplaySkillButton>().Click ();
+		// Selects the first skill so the detail view is filled; an empty list selects nothing.
+		if(Buttons.Count>0)Buttons[0].GetComponent<DisplaySkillButton>().Click ();
 	}
 }

@@ -64,7 +64,7 @@ public class DisplayStuffs : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDr
 
 		DestroyAll();
         transform.position = new Vector3(MyPositionX, MyPositionY, transform.position.z);
-		gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(gameObject.GetComponent<RectTransform>().sizeDelta.x , MySizeY);
+		DisplayArea.GetComponent<RectTransform>().sizeDelta = new Vector2(DisplayArea.GetComponent<RectTransform>().sizeDelta.x , MySizeY);
 		Scrollable = false;
 		Scrollbar.GetComponent<Scrollbar>().value = 0f;
 		
@@ -102,5 +102,6 @@ public class DisplayStuffs : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDr
 		foreach (GameObject prefab in Prefabs){
 			Destroy(prefab);
 		}
+		Prefabs.Clear();
 	}
 }

@@ -208,8 +208,10 @@ public class ShopItemGenerator : MonoBehaviour {
 
     public void CreateStuffInShop(int itemID,int ItemCode)
     {
-        // If no matching object is found, the new empty object's position is used.
-        GameObject GO = new GameObject();
+        // If no matching object is found, the new empty object's position is used; the empty
+        // object is destroyed at the end.
+        GameObject Empty = new GameObject();
+        GameObject GO = Empty;
         // Code 4 items are tagged "hay" and matched by ItemID alone; other codes need ItemID and
         // ItemCode.
         if (ItemCode == 4)
@@ -239,6 +241,7 @@ public class ShopItemGenerator : MonoBehaviour {
         USE.GetComponent<StuffDrag>().StuffID = num;
         USE.GetComponent<StuffDrag>().Onuse = GO;
         USE.GetComponent<StuffDrag>().LocateStuff(GO);
+        Destroy(Empty);
     }
 
     public void RedrewStuffFromShop(int stuffID,int itemID,int Itemcode)

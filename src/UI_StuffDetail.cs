@@ -35,6 +35,9 @@ public class UI_StuffDetail : MonoBehaviour {
             foreach (Button button in SkillButtons) {
                 button.interactable = false;
             }
+            foreach (Button button in GearButtons) {
+                button.interactable = true;
+            }
         } else if (AF.User.ReadInt ("user_data", "tutorial", 0) == 8) {
             AF.MC.SetTutorUI (20);
             foreach (Button button in GearButtons) {

@@ -371,12 +371,9 @@ public class UI_shop : MonoBehaviour {
 
 			int id = TempGear.gearID;
 			// Gear IDs at or above GearCode[7] skip the two-hand check.
-			if(id >= AF.GearCode[7]){
-				return;
-			}
 			// A hand value of 2 marks a two-handed item. It clears the other hand unless the stuff
 			// has skill 202 in one of its five skill columns.
-			int TwoHand = AF.Sys.ReadInt("gear","hand",id);
+			int TwoHand = id >= AF.GearCode[7] ? 0 : AF.Sys.ReadInt("gear","hand",id);
 			if(TwoHand==2){
 				if(AF.User.IDExist("gear_onuse",stuffID*5 + 1)){
 					List<int> skills = new List<int>();
@@ -405,10 +402,7 @@ public class UI_shop : MonoBehaviour {
 			// Equipping the second hand can also unseat a two-handed weapon held in hand 0.
 			if(AF.User.IDExist("gear_onuse",stuffID*5)){
 				int id = AF.User.ReadInt("gear_onuse","gearID",stuffID*5);
-				if(id >= AF.GearCode[7]){
-					return;
-				}
-				int TwoHand = AF.Sys.ReadInt("gear","hand",id);
+				int TwoHand = id >= AF.GearCode[7] ? 0 : AF.Sys.ReadInt("gear","hand",id);
 				if(TwoHand==2){
 					if(AF.User.IDExist("gear_onuse",stuffID*5)){
 						List<int> skills = new List<int>();

@@ -139,13 +139,18 @@ public class StaffTests
         ui.UnEquipSkill(0, 2);
         Assert.Null(Worn(1));
         Assert.False(AF.User.Exist("stuff", "skill0", 2));
-        // With 204 the main hand holds a shield; taking 204 off drops it.
+        // With 204 the main hand holds a shield; equipping it, or beside it, moves tutorial step 7
+        // on. Taking 204 off drops it.
+        AF.User.WriteInt("user_data", "tutorial", 0, 7);
         ui.EquipGear(2, 0, 0);
         Assert.Equal(601, Worn(0));
+        Assert.Equal(8, AF.User.ReadInt("user_data", "tutorial", 0));
+        AF.User.WriteInt("user_data", "tutorial", 0, 7);
+        ui.EquipGear(2, 0, 1);
+        Assert.Equal(8, AF.User.ReadInt("user_data", "tutorial", 0));
         ui.UnEquipSkill(1, 2);
         Assert.Null(Worn(0));
         // With the storage full nothing comes off.
-        ui.EquipGear(2, 0, 1);
         AF.User.WriteInt("user_data", "storage", 0, AF.User.CountID("gear_storage"));
         ui.UnEquipGear(2, 1);
         Assert.Equal(600, Worn(1));
@@ -189,9 +194,13 @@ public class StaffTests
     [Fact]
     public void TheBestiaryShowsDropsAndTheHardVersion()
     {
+        // Before any enemy is beaten it opens empty.
+        string shown = new Game(ShopTests.AfterTutorial).Play("click UI_shop ButtonEnemy");
+        Assert.Contains("Canvas/Skill_UI/title: " + AF.MC.GetString(63), shown);
+        Assert.Empty(Engine.Exceptions);
         Game game = new Game(ShopTests.AfterTutorial +
             "INSERT INTO EnemyAvailable VALUES (0, 3, 1, 0, 2), (1, 2, 1, 0, 0), (101, 1, 0, 1, 0), (2, 1, 0, 1, 0);");
-        string shown = game.Play("click UI_shop ButtonEnemy");
+        shown = game.Play("click UI_shop ButtonEnemy");
         Assert.Contains("Canvas/Skill_UI/Buttons4/Text: Neutral [off]", shown);
         Assert.Contains("Canvas/Skill_UI/Buttons5/Text: Fire", shown);
         Assert.Contains("enemyDisplay/enemy_texts3: Slime Gel", shown);
