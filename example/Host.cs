@@ -1,4 +1,4 @@
-// The example host's player: runs the commands of DESIGN section 6, one a line, against the running scene,
+// The example host's player: runs the commands listed under Input in README.md, one a line, against the running scene,
 // and after each prints the Texts that changed on the screen as "path: text".
 using System;
 using System.Collections;

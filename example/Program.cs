@@ -1,5 +1,5 @@
 // The example host's entry point: starts the game at the Start scene and plays the commands read from
-// standard input (DESIGN section 6). Options: --save <folder> keeps the player's database there,
+// standard input. Options: --save <folder> keeps the player's database there,
 // --seed <n> makes the game's random numbers repeatable.
 using System;
 using UnityEngine;

@@ -1,5 +1,5 @@
 // The example host's scenes: builds "Start" and "Shop" in code and wires every object as the Unity scenes
-// did (DESIGN section 6). Objects are named after the fields they fill; prefabs sit under the inactive
+// did. Objects are named after the fields they fill; prefabs sit under the inactive
 // "Prefabs" holder. This file: registration, the Start scene, the shop's top objects and the helpers.
 using System;
 using System.Collections.Generic;

@@ -184,7 +184,7 @@ public class UI_StuffDetail : MonoBehaviour {
                 ElementText[i].color = AF.MagicColor[i] / 255.0f;
                 for (int j = 0; j < 5; j++) {
                     // Gear whose ID is below GearCode[7] counts toward elemental attack; the loop
-                    // at line 179 counts the rest toward defence. Element i matches a stored magic
+                    // below counts the rest toward defence. Element i matches a stored magic
                     // value of i + 1.
                     if (AF.User.IDExist ("gear_onuse", stuffID * 5 + j) && AF.User.ReadInt ("gear_onuse", "gearID", stuffID * 5 + j) < AF.GearCode[7] && AF.User.ReadInt ("gear_onuse", "magic", stuffID * 5 + j) == i + 1) {
                         atk_min += AF.User.ReadInt ("gear_onuse", "magic_ATK_min", stuffID * 5 + j);

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Crafting, enchanting, station upgrades and move mode (jobs 11, 12, 13, 19) through the
+// Crafting, enchanting, station upgrades and move mode through the
 // example's shop scene, and the rules they rest on.
 public class CraftingTests
 {

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The battle and growth rules of fomula that the adventure and crafting jobs rest on.
+// The battle and growth rules of fomula that adventures and crafting rest on.
 public class FomulaTests
 {
     readonly fomula F = new GameObject("AF").AddComponent<fomula>();

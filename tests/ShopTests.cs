@@ -4,8 +4,8 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The shop's jobs through the example's scenes: the start (1), tools and chests (3), boss skills
-// (4), decorations (5), shop life (18) and the pause menu (20).
+// The shop through the example's scenes: the start, tools and chests, boss skills, decorations,
+// shop life and the pause menu.
 public class ShopTests
 {
     // After the tutorial: 1000 G, Anna (staff 2) hired but not at work, a work table and a chest.

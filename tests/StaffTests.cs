@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// The staff's jobs through the example's shop scene: the list and work (6), the card (7), gear (8),
-// skills (9), the bestiary (10), and the rules of the hands that equipping rests on.
+// The staff through the example's shop scene: the list and work, the card, gear, skills, the
+// bestiary, and the rules of the hands that equipping rests on.
 public class StaffTests
 {
     const string Card = "click UI_shop ButtonStuff";

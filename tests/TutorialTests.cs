@@ -2,7 +2,7 @@ using Mono.Data.Sqlite;
 using UnityEngine;
 using Xunit;
 
-// Events and the tutorial (jobs 2 and 16): event 0 at a new game, a restart at a saved step, an
+// Events and the tutorial: event 0 at a new game, a restart at a saved step, an
 // event mission delivered from the list, and the tutor panel's text rules.
 public class TutorialTests
 {
