@@ -108,7 +108,7 @@ public class AdvantureControl : MonoBehaviour {
 		GameObject found=null;
 		if(AF.OnAdvanturePage){
 			Transform locator=UI.ItemLocator[CC.ItemID].transform;
-			found=Instantiate(kind,locator.position,Quaternion.identity) as GameObject;
+			found=Instantiate(kind,locator.position,Quaternion.identity);
 			found.transform.SetParent(locator);
 			Prefabs.Add(found);
 		}

@@ -154,7 +154,7 @@ public class AdvantureResult : MonoBehaviour {
 				// Item 112 is not stored as material; it either flags the tutorial event or counts
 				// as a stone.
 				if(Inventory[k]!=112){
-					GameObject addit=Instantiate(itemPrefab,Vector3.zero,Quaternion.identity)as GameObject;
+					GameObject addit=Instantiate(itemPrefab,Vector3.zero,Quaternion.identity);
 					items.Add(addit);
 					addit.GetComponent<ItemResultShowName>().itemID=Inventory[k];
 					addit.transform.SetParent(this.gameObject.transform);

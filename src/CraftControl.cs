@@ -280,12 +280,12 @@ public class CraftControl : MonoBehaviour {
 		// play neither.
 		if (LP > 1.2f) {
 			Instantiate(AF.item.Partical_Shop[1], this.LP.transform.position, Quaternion.identity);
-			GameObject g = Instantiate(AF.item.AudioShop[1], this.LP.transform.position, Quaternion.identity) as GameObject;
+			GameObject g = Instantiate(AF.item.AudioShop[1], this.LP.transform.position, Quaternion.identity);
 			
 			AF.MC.PlayAudio(g.GetComponent<AudioSource>());
 		} else if (LP < 0.7f) {
 			Instantiate(AF.item.Partical_Shop[2], (this.LP.transform.position)+(new Vector3(0f,10f,0f)), Quaternion.identity);
-			GameObject g = Instantiate(AF.item.AudioShop[2], this.LP.transform.position, Quaternion.identity) as GameObject;
+			GameObject g = Instantiate(AF.item.AudioShop[2], this.LP.transform.position, Quaternion.identity);
 			AF.MC.PlayAudio(g.GetComponent<AudioSource>());
 		}
 		//stop the machine animation
@@ -421,7 +421,7 @@ public class CraftControl : MonoBehaviour {
 		}
 
 		//play the sound
-		GameObject SE = Instantiate(AF.item.AudioShop[0], this.LP.transform.position, Quaternion.identity) as GameObject;
+		GameObject SE = Instantiate(AF.item.AudioShop[0], this.LP.transform.position, Quaternion.identity);
 		AF.MC.PlayAudio(SE.GetComponent<AudioSource>());
 		
 		//create the experience
@@ -487,7 +487,7 @@ public class CraftControl : MonoBehaviour {
 	}
 
 	void CreateItemPlus(int GEARID, int number, int magic, bool special) {
-		GameObject g = Instantiate(AF.UI_s.ItemPlusPrefab, this.Base.transform.position, Quaternion.identity) as GameObject;
+		GameObject g = Instantiate(AF.UI_s.ItemPlusPrefab, this.Base.transform.position, Quaternion.identity);
 	
 		g.transform.SetParent(AF.UI_s.transform);
 		g.GetComponentInChildren<SpriteRenderer>().sprite = AF.item.GearList[GEARID];
@@ -548,7 +548,7 @@ public class CraftControl : MonoBehaviour {
 			AF.User.WriteInt("stuff", AF.Attribute[AtrributeID], this.StuffID, AttributePoint);
 			//show the attribute increase
 			yield return new WaitForSeconds(1.0f);
-			GameObject g = Instantiate(AF.item.AttributeAdd, this.Base.transform.position, Quaternion.identity) as GameObject;
+			GameObject g = Instantiate(AF.item.AttributeAdd, this.Base.transform.position, Quaternion.identity);
 			g.transform.SetParent(AF.UI_s.transform);
 			g.GetComponent<Text>().text = AF.Attribute[AtrributeID];
 			(g.transform.FindChild("Text")).GetComponent<Text>().text = "+" + RealAdd;

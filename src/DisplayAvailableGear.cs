@@ -63,7 +63,7 @@ public class DisplayAvailableGear : MonoBehaviour, IBeginDragHandler, IDragHandl
 			int GearLength = AF.User.Count("gear_storage", "ID");
 			for(int k=0; k<GearLength; k++){
 				if(AF.User.ReadInt ("gear_storage", "magic", k)==0){
-					GameObject NewObj = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(gameObject.transform);
 					NewObj.GetComponent<RectTransform>().position=new Vector3((-200+x*40), (-25+-40*y), 0);
@@ -113,7 +113,7 @@ public class DisplayAvailableGear : MonoBehaviour, IBeginDragHandler, IDragHandl
 			// A gear is listed only if it is unlocked and crafted with the current ItemCode. Gear
 			// that cannot be crafted yet is still shown, but greyed.
 			if(AF.User.Exist("CraftAvailable", "available", gearID)&&AF.Sys.ReadInt("gear", "CraftItem", gearID)==AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().ItemCode){
-				GameObject NewObj = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+				GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 				Buttons.Add(NewObj);
 				NewObj.transform.SetParent(transform);
 				NewObj.GetComponent<RectTransform>().position=new Vector3((-200+j*40), (-25+-40*i), 0);

@@ -58,7 +58,7 @@ public class DisplaySkills : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 		if (AF.UI_s.Skill_UI.GetComponent<UI_Skill>().enemy == true) {
 			for (int magicID=0; magicID<100; magicID=magicID+1){
 				if(AF.User.Exist("EnemyAvailable", "available", magicID)&&AF.Sys.ReadInt("enemy", "magic", magicID)==SkillCode){
-					GameObject NewObj = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(gameObject.transform);
 					// Two columns 143 apart, with rows 40 apart.
@@ -81,7 +81,7 @@ public class DisplaySkills : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 			for (int magicID=SkillMin; magicID<SkillMax; magicID=magicID+1){
 				// A value of 999 marks a skill the stuff owns itself. Those skills come first.
 				if(AF.User.Exist("stuff_skill", "stuff"+AF.UI_s.Skill_UI.GetComponent<UI_Skill>().StuffID.ToString(), magicID)&&AF.User.ReadInt("stuff_skill", "stuff"+AF.UI_s.Skill_UI.GetComponent<UI_Skill>().StuffID.ToString(), magicID)==999){
-					GameObject NewObj = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(gameObject.transform);
 					NewObj.transform.position=new Vector3((-150+j*143), (82+-40*i), 0);
@@ -100,7 +100,7 @@ public class DisplaySkills : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 			List<int> SkillOnEquipment=AF.UI_s.StuffEquipmentSkill(AF.UI_s.Skill_UI.GetComponent<UI_Skill>().StuffID);
 			foreach(int magicID in SkillOnEquipment){
 				if(magicID>=SkillMin&&magicID<SkillMax&&AF.User.Exist("stuff_skill", "stuff"+AF.UI_s.Skill_UI.GetComponent<UI_Skill>().StuffID.ToString(), magicID)&&AF.User.ReadInt("stuff_skill", "stuff"+AF.UI_s.Skill_UI.GetComponent<UI_Skill>().StuffID.ToString(), magicID)!=999){
-					GameObject NewObj = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(gameObject.transform);
 					NewObj.transform.position=new Vector3((-150+j*143), (82+-40*i), 0);

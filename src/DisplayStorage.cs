@@ -74,7 +74,7 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
 			int CodeMax = AF.GearCode [12];
 			for(int gearID=CodeMin; gearID<CodeMax; gearID=gearID+1){
 				if(AF.User.Exist("material", "number", gearID)&&AF.User.ReadInt("material", "number", gearID)>0){
-					GameObject NewObj = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(transform);
 					NewObj.GetComponent<RectTransform>().position=new Vector3((-212+j*38), (110+-38*i), 90);
@@ -99,7 +99,7 @@ public class DisplayStorage : MonoBehaviour, IBeginDragHandler, IDragHandler, IE
 			for(int k=0; k<GearLength; k=k+1){
 				int gearID=AF.User.ReadInt("gear_storage", "gearID", k);
 				if(ModeSwitch(gearID)){
-					GameObject NewObj = (GameObject)Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(transform);
 					NewObj.GetComponent<RectTransform>().position=new Vector3((-212+j*38), (110+-38*i), 90);

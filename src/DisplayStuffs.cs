@@ -76,7 +76,7 @@ public class DisplayStuffs : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDr
 
             if (AF.User.IDExist("stuff", i))
             {
-                GameObject b_GI = Instantiate(Prefab_StuffBrief, Vector3.zero, Quaternion.identity) as GameObject;
+                GameObject b_GI = Instantiate(Prefab_StuffBrief, Vector3.zero, Quaternion.identity);
 				Prefabs.Add(b_GI);
 				b_GI.transform.SetParent(DisplayArea.transform);
 				// Rows step down 37 units each from MyPositionY - 17. The third row (counter 2)

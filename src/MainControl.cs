@@ -362,7 +362,7 @@ public class MainControl : MonoBehaviour
     {
         int petID = AF.User.ReadInt("user_data", "Pet", 0);
         // The saved pet ID indexes the prefab list directly, so it must be a valid index.
-        Pet=Instantiate(AF.item.Pets_prefab[petID], new Vector3(), Quaternion.identity) as GameObject;
+        Pet=Instantiate(AF.item.Pets_prefab[petID], new Vector3(), Quaternion.identity);
     }
 
     /// <summary>

@@ -87,7 +87,7 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         List<int> MissionList = AF.User.ReadID("Mission", "mission", 0);
         foreach (int i in MissionList)
         {
-            GameObject GO = Instantiate(prefab, Vector3.zero, Quaternion.identity) as GameObject;
+            GameObject GO = Instantiate(prefab, Vector3.zero, Quaternion.identity);
             GO.transform.SetParent(this.gameObject.transform);
             // Rows are placed 166 apart going down, starting at y 126.
             GO.GetComponent<RectTransform>().position = new Vector3(-230, 126 + (-166 * numOfmission), 0f);

@@ -95,7 +95,7 @@ public class ShopItemGenerator : MonoBehaviour {
                         continue;
                     }
                 }
-                GameObject GO = Instantiate(AllItems[i][count], AllPositions[i][j], Quaternion.identity) as GameObject;
+                GameObject GO = Instantiate(AllItems[i][count], AllPositions[i][j], Quaternion.identity);
                 GO.transform.parent = this.gameObject.transform;
                 ExistItems[i].Add(GO);
                 j++;
@@ -125,7 +125,7 @@ public class ShopItemGenerator : MonoBehaviour {
     /// </summary>
     public void CreateItem(int ItemCode,int itemID,bool Upgrade)
     {
-        GameObject GO = Instantiate(AllItems[ItemCode][AF.User.ReadInt(TablenameUser, AF.ItemName[ItemCode], itemID)], AllPositions[ItemCode][itemID], Quaternion.identity) as GameObject;
+        GameObject GO = Instantiate(AllItems[ItemCode][AF.User.ReadInt(TablenameUser, AF.ItemName[ItemCode], itemID)], AllPositions[ItemCode][itemID], Quaternion.identity);
         
         // The index is out of range on first creation, so the catch appends instead of replacing.
         try
@@ -183,7 +183,7 @@ public class ShopItemGenerator : MonoBehaviour {
                     return;
                 }
                 int num = AF.User.ReadInt(TablenameUser, AF.ItemName[ItemCode] + "_user", itemID);
-                GameObject USE = Instantiate(AF.item.Char_prefab[num], GO.transform.position, Quaternion.identity) as GameObject;
+                GameObject USE = Instantiate(AF.item.Char_prefab[num], GO.transform.position, Quaternion.identity);
                 USE.GetComponent<StuffDrag>().StuffID = num;
                 USE.GetComponent<StuffDrag>().Onuse = GO;
                 USE.GetComponent<StuffDrag>().LocateStuff(GO);
@@ -201,7 +201,7 @@ public class ShopItemGenerator : MonoBehaviour {
 
         int CharId = AF.User.ReadInt("user_data", "BOSS", 0);
         // The boss stands 18 units below the first "others" position.
-        GameObject GO = Instantiate(AF.item.Char_prefab[CharId], Others_position[0] + new Vector3(0, -18f, 0), Quaternion.identity) as GameObject;
+        GameObject GO = Instantiate(AF.item.Char_prefab[CharId], Others_position[0] + new Vector3(0, -18f, 0), Quaternion.identity);
         AF.MC.Boss = GO;
         AF.MC.Boss.GetComponent<CharacterAnimator>().Animate_start(1.0f, "idle");
     }
@@ -237,7 +237,7 @@ public class ShopItemGenerator : MonoBehaviour {
             }
         }
         int num = AF.User.ReadInt(TablenameUser, AF.ItemName[ItemCode] + "_user", itemID);
-        GameObject USE = Instantiate(AF.item.Char_prefab[num], GO.transform.position, Quaternion.identity) as GameObject;
+        GameObject USE = Instantiate(AF.item.Char_prefab[num], GO.transform.position, Quaternion.identity);
         USE.GetComponent<StuffDrag>().StuffID = num;
         USE.GetComponent<StuffDrag>().Onuse = GO;
         USE.GetComponent<StuffDrag>().LocateStuff(GO);

@@ -650,7 +650,7 @@ public class UI_shop : MonoBehaviour {
 		int rand = Random.Range(0,100);
 		// There is a 30% chance of a coin. Random.Range(1,3) adds 1 or 2 money.
 		if(rand < 30){
-			GameObject coin = (GameObject)Instantiate (PetCoin, AF.MC.Pet.transform.position - new Vector3 (0f, 5f), Quaternion.identity);
+			GameObject coin = Instantiate (PetCoin, AF.MC.Pet.transform.position - new Vector3 (0f, 5f), Quaternion.identity);
 			AF.MC.PlayAudio(coin.GetComponent<AudioSource>());
 			// Pets below level 4 use the lower audio and string variants.
 			if(petLevel < 4){
@@ -674,7 +674,7 @@ public class UI_shop : MonoBehaviour {
 		}
 		// The clock is attached to shop item button 26. The minutes are not zero-padded, so 9:05
 		// shows as 9:5.
-		GameObject c = (GameObject)Instantiate(Clock,ShopItemButtons[26].transform.position,Quaternion.identity) as GameObject;
+		GameObject c = Instantiate(Clock,ShopItemButtons[26].transform.position,Quaternion.identity);
 		c.transform.SetParent(ShopItemButtons[26].transform);
 		c.GetComponentInChildren<Text>().text = System.DateTime.Now.Hour.ToString() + ":" + System.DateTime.Now.Minute.ToString();
 	}

@@ -382,7 +382,7 @@ public class fomula : MonoBehaviour {
 			cost += AF.User.ReadInt("stuff", AF.Attribute[i], stuffID);
 		}
 		// Otherwise cost is the integer mean of attributes 1..5 of the material.
-		cost = (int)(cost / 5);
+		cost = cost / 5;
 		
 		return cost;
 	}
