@@ -187,12 +187,10 @@ public class AdvantureResult : MonoBehaviour {
 				AF.MC.ShowOverallUI(AF.MC.GetString(97),AF.MC.GetString(98)+money.ToString()+"G",AF.MC.GetString(74));
 			}
 		}
-		List<int>stuff_exp=new List<int>();
-		stuff_exp=AF.StuffDB.StuffSkills(stuffID);
-		string levelUpMsg;
-		levelUpMsg=null;
+		List<int>stuffSkills=AF.StuffDB.StuffSkills(stuffID);
+		string levelUpMsg=null;
 
-		foreach(int skill in stuff_exp){
+		foreach(int skill in stuffSkills){
 			// A skill value of 999 marks it as learned, so learned skills are skipped and reaching
 			// maxExp stores 999.
 			if(AF.User.ReadInt("stuff_skill","stuff"+stuffID.ToString(),skill)!=999&&skill!=999){

@@ -29,8 +29,7 @@ public class Element : MonoBehaviour {
 	}
 	
 	public void Button_DisplayElement(int ChangeValue){
-		int i = choice + ChangeValue;
-		DisplayElementAndMaterial(i);
+		DisplayElementAndMaterial(choice + ChangeValue);
 	}
 	
 	private void displayMaterial (){

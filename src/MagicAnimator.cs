@@ -154,12 +154,7 @@ public class MagicAnimator : MonoBehaviour {
 	/// (0..5).
 	/// </summary>
 	private Color RandomColor(){
-		Color RandomColorValue = new Color();
-		int i = 0;
-		i = Random.Range(0,6);
-		
-		RandomColorValue = AF.MagicColor[i] /255;
-		return RandomColorValue;
+		return AF.MagicColor[Random.Range(0,6)] /255;
 		
 	}
 

@@ -168,9 +168,8 @@ public class MainControl : MonoBehaviour
         {
             value = 0;
         }
-        int v = value;
-        AF.User.WriteInt("user_data", "money", 0, v);
-        AF.UI_s.money.text = v.ToString();
+        AF.User.WriteInt("user_data", "money", 0, value);
+        AF.UI_s.money.text = value.ToString();
     }
 
 

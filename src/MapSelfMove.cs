@@ -47,8 +47,7 @@ public class MapSelfMove : MonoBehaviour {
 		NewPosition = transform.position;
 		// This retries until the corner is different from the current position.
 		while(NewPosition == OldPosition){
-			int ran = Random.Range(0,4);
-			switch(ran){
+			switch(Random.Range(0,4)){
 			case 0:
 				NewPosition = new Vector3(32,32,0);
 				break;

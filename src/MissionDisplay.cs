@@ -49,10 +49,9 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
 
     public void OnDrag(PointerEventData eventData)
     {
-        Scrollbar g = Scrollbar.GetComponent<Scrollbar>();
         // Drag distance is scaled by the list height minus 170, then by 1/100, so taller lists
         // scroll slower per pixel.
-        g.value -= (DragFromY - eventData.position.y) / (gameObject.GetComponent<RectTransform>().sizeDelta.y - 170) / 100;
+        Scrollbar.GetComponent<Scrollbar>().value -= (DragFromY - eventData.position.y) / (gameObject.GetComponent<RectTransform>().sizeDelta.y - 170) / 100;
 
     }
 

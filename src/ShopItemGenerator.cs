@@ -70,8 +70,7 @@ public class ShopItemGenerator : MonoBehaviour {
 
         for (int i = 0; i < AllItems.Count; i++)
         {
-            List<GameObject> Exist = new List<GameObject>();
-            ExistItems.Add(Exist);
+            ExistItems.Add(new List<GameObject>());
             CreateItem(i);
         }
         createBoss();
@@ -201,8 +200,7 @@ public class ShopItemGenerator : MonoBehaviour {
 
         int CharId = AF.User.ReadInt("user_data", "BOSS", 0);
         // The boss stands 18 units below the first "others" position.
-        GameObject GO = Instantiate(AF.item.Char_prefab[CharId], Others_position[0] + new Vector3(0, -18f, 0), Quaternion.identity);
-        AF.MC.Boss = GO;
+        AF.MC.Boss = Instantiate(AF.item.Char_prefab[CharId], Others_position[0] + new Vector3(0, -18f, 0), Quaternion.identity);
         AF.MC.Boss.GetComponent<CharacterAnimator>().Animate_start(1.0f, "idle");
     }
 

@@ -212,8 +212,7 @@ public class UI_StuffDetail : MonoBehaviour {
     }
     public void ChangeName () {
         // The typed text is stored as-is; an empty field writes an empty name.
-        string name = Inputf.text;
-        AF.User.WriteString ("stuff", "Name", stuffID, name);
+        AF.User.WriteString ("stuff", "Name", stuffID, Inputf.text);
     }
     public void SignClicked () {
         AF.MC.ShowOverallUI (AF.MC.GetString (282), AF.MC.GetString (283), AF.MC.GetString (74));

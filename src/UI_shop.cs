@@ -262,21 +262,20 @@ public class UI_shop : MonoBehaviour {
 	}
 
 	public void PutTempInStorageMagic(int TempID){
-		int i = TempID;
 		GearClass gear = new GearClass ();
-		gear.gearID = AF.User.ReadInt ("gear_temp", "gearID", i);
-		gear.ATKname = AF.User.ReadInt ("gear_temp", "ATKname", i);
-		gear.MATKname = AF.User.ReadInt ("gear_temp", "MATKname", i);
-		gear.ATKmin = AF.User.ReadInt ("gear_temp", "ATKmin", i);
-		gear.ATKmax = AF.User.ReadInt ("gear_temp", "ATKmax", i);
-		gear.magic = AF.User.ReadInt ("gear_temp", "magic", i);
-		gear.mATK_min = AF.User.ReadInt ("gear_temp", "magic_ATK_min", i);
-		gear.mATK_max = AF.User.ReadInt ("gear_temp", "magic_ATK_max", i);
-		gear.crafter = AF.User.ReadInt ("gear_temp", "crafter", i);
-		gear.price = AF.User.ReadInt("gear_temp","price", i);
+		gear.gearID = AF.User.ReadInt ("gear_temp", "gearID", TempID);
+		gear.ATKname = AF.User.ReadInt ("gear_temp", "ATKname", TempID);
+		gear.MATKname = AF.User.ReadInt ("gear_temp", "MATKname", TempID);
+		gear.ATKmin = AF.User.ReadInt ("gear_temp", "ATKmin", TempID);
+		gear.ATKmax = AF.User.ReadInt ("gear_temp", "ATKmax", TempID);
+		gear.magic = AF.User.ReadInt ("gear_temp", "magic", TempID);
+		gear.mATK_min = AF.User.ReadInt ("gear_temp", "magic_ATK_min", TempID);
+		gear.mATK_max = AF.User.ReadInt ("gear_temp", "magic_ATK_max", TempID);
+		gear.crafter = AF.User.ReadInt ("gear_temp", "crafter", TempID);
+		gear.price = AF.User.ReadInt("gear_temp","price", TempID);
 
 		PutGearInStorage(gear);
-		deleteGearInTemp(i);
+		deleteGearInTemp(TempID);
 	}
 
 	public void PutStorageInTempForMagic(int storage,int elementID, out int tempID){
