@@ -569,7 +569,7 @@ public class UI_Skill : MonoBehaviour {//スキルの選択
                 BoolArray.Add(false);
             foreach (GameObject G in Buttons)
                 G.SetActive(false);
-            for (int n = 0; n < 500; n++)
+            for (int n = 0; n < AF.SkillCode[4]; n++)
             {
                 // A group becomes available when the member has mastered (999) a skill in it, or
                 // has one through gear below.

@@ -62,7 +62,7 @@ public class DisplaySkills : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(gameObject.transform);
 					// Two columns 143 apart, with rows 40 apart.
-					NewObj.transform.position=new Vector3((-150+j*143), (82+-40*i), 0);
+					NewObj.transform.position=new Vector3((-150+j*143), (82-MySizeY*i), 0);
 					NewObj.GetComponent<DisplaySkillButton>().SkillName.text=AF.Sys.ReadString("enemy", "name"+AF.Lang[AF.LanguageSetting], magicID);
 					NewObj.GetComponent<DisplaySkillButton>().SkillDisplay.sprite=AF.item.Enemys[magicID];
 					NewObj.GetComponent<DisplaySkillButton>().SkillID=magicID;
@@ -84,7 +84,7 @@ public class DisplaySkills : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(gameObject.transform);
-					NewObj.transform.position=new Vector3((-150+j*143), (82+-40*i), 0);
+					NewObj.transform.position=new Vector3((-150+j*143), (82-MySizeY*i), 0);
 					NewObj.GetComponent<DisplaySkillButton>().SkillName.text=AF.Sys.ReadString("Skill", "name"+AF.Lang[AF.LanguageSetting], magicID);
 					NewObj.GetComponent<DisplaySkillButton>().SkillDisplay.sprite=AF.item.Skills[magicID];
 					NewObj.GetComponent<DisplaySkillButton>().SkillID=magicID;
@@ -103,7 +103,7 @@ public class DisplaySkills : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(gameObject.transform);
-					NewObj.transform.position=new Vector3((-150+j*143), (82+-40*i), 0);
+					NewObj.transform.position=new Vector3((-150+j*143), (82-MySizeY*i), 0);
 					NewObj.GetComponent<DisplaySkillButton>().SkillName.text=AF.Sys.ReadString("Skill", "name"+AF.Lang[AF.LanguageSetting], magicID);
 					NewObj.GetComponent<DisplaySkillButton>().SkillDisplay.sprite=AF.item.Skills[magicID];
 					NewObj.GetComponent<DisplaySkillButton>().SkillID=magicID;

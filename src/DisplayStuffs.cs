@@ -81,7 +81,7 @@ public class DisplayStuffs : MonoBehaviour,IBeginDragHandler,IDragHandler,IEndDr
 				b_GI.transform.SetParent(DisplayArea.transform);
 				// Rows step down 37 units each from MyPositionY - 17. The third row (counter 2)
 				// sits at 100 - 17 - 74 = 9.
-				b_GI.GetComponent<RectTransform>().position = new Vector3( -5f, MyPositionY - 17f + -37 * StuffCounter , 0f) ;
+				b_GI.GetComponent<RectTransform>().position = new Vector3( -5f, MyPositionY - 17f - MySizeY * StuffCounter , 0f) ;
            	    b_GI.GetComponent<StuffBrief>().StuffID = i;
             	b_GI.GetComponent<StuffBrief>().Reset();
 				StuffCounter ++;

@@ -331,7 +331,7 @@ public class MainControl : MonoBehaviour
         int itemID = AF.Sys.ReadInt("gear", "CraftItem", GearID);
         // Finds the first gear-code range whose upper bound is above GearID and marks the item for
         // that code, then stops; an ID past AF.GearCode[13] marks nothing.
-        for (int i = 0; i < 13; i++)
+        for (int i = 0; i < AF.GearCode.Length - 1; i++)
         {
             if (GearID < AF.GearCode[i + 1])
             {

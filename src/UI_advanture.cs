@@ -54,31 +54,30 @@ public class UI_advanture : MonoBehaviour {
 		Showing=false;
 		const float DEFAULT_SCREEN_HEIGHT=320f;
 		const float DEFAULT_SCREEN_WIDTH=480f;
-		float width;
 		float height;
-		// Heights are fitted to a 480x320 layout: width here is the vertical span and height the
-		// horizontal one.
+		float width;
+		// The lanes are fitted to a 480x320 layout.
 		float ratio=(float)Screen.width/(float)Screen.height;
-		if(ratio==3f/2f){
-			width=DEFAULT_SCREEN_HEIGHT;
-			height=DEFAULT_SCREEN_WIDTH;
-		}else if(ratio<3f/2f){
-			// Narrower than 3:2, e.g. 1024x768 gives times 2.133 and a span of 360.
+		if(ratio==DEFAULT_SCREEN_WIDTH/DEFAULT_SCREEN_HEIGHT){
+			height=DEFAULT_SCREEN_HEIGHT;
+			width=DEFAULT_SCREEN_WIDTH;
+		}else if(ratio<DEFAULT_SCREEN_WIDTH/DEFAULT_SCREEN_HEIGHT){
+			// Narrower than 3:2, e.g. 1024x768 gives times 2.133 and a height of 360.
 			float times=Screen.width/DEFAULT_SCREEN_WIDTH;
-			width=Screen.height/times;
-			height=DEFAULT_SCREEN_WIDTH;
+			height=Screen.height/times;
+			width=DEFAULT_SCREEN_WIDTH;
 		}else{
 			float times=Screen.height/DEFAULT_SCREEN_HEIGHT;
-			width=DEFAULT_SCREEN_HEIGHT;
-			height=Screen.width/times;
+			height=DEFAULT_SCREEN_HEIGHT;
+			width=Screen.width/times;
 		}
-		// Four equal bands centred on zero: at span 320 they sit at 120, 40, -40, -120.
-		float temp=width/4;
+		// Four equal bands centred on zero: at height 320 they sit at 120, 40, -40, -120.
+		float bandHeight=height/4;
 		for(int i=0;i<4;i++){
-			Images0[i].transform.localPosition=new Vector3(0,temp/2*3-i*temp,0);
-			Images1[i].transform.localPosition=new Vector3(0,temp/2*3-i*temp,0);
-			Images0[i].GetComponent<RectTransform>().sizeDelta=new Vector2(height,temp);
-			Images1[i].GetComponent<RectTransform>().sizeDelta=new Vector2(height,temp);
+			Images0[i].transform.localPosition=new Vector3(0,bandHeight/2*3-i*bandHeight,0);
+			Images1[i].transform.localPosition=new Vector3(0,bandHeight/2*3-i*bandHeight,0);
+			Images0[i].GetComponent<RectTransform>().sizeDelta=new Vector2(width,bandHeight);
+			Images1[i].GetComponent<RectTransform>().sizeDelta=new Vector2(width,bandHeight);
 		}
 		StartCoroutine(ShowHint());
 	}
