@@ -84,9 +84,9 @@ public class AdvantureResult : MonoBehaviour {
 		for(i=0;i<5;i++){
 			if(AF.User.IDExist("gear_onuse",5*stuffID+i)){
 				int type=AF.User.ReadInt("gear_onuse","gearID",5*(stuffID)+i);
-				int person=AF.Sys.ReadInt("gear","grow_type",type);
+				int growType=AF.Sys.ReadInt("gear","grow_type",type);
 				int GEXP=AF.Sys.ReadInt("gear","grow",type);
-				GearEXP[person]+=GEXP;
+				GearEXP[growType]+=GEXP;
 			}
 		}
 		for(i=0;i<6;i++){

@@ -274,16 +274,16 @@ public class CraftControl : MonoBehaviour {
 	void GenerateCraftResult() {
 
 		//generate the crafted object, whether gear or model
-		float LP = AF.fomula.LukRateCalculate(this.StuffID);
+		float LUKrate = AF.fomula.LukRateCalculate(this.StuffID);
 
 		// Luck above 1.2 plays the lucky effect and below 0.7 the unlucky one. Values in between
 		// play neither.
-		if (LP > 1.2f) {
+		if (LUKrate > 1.2f) {
 			Instantiate(AF.item.Partical_Shop[1], this.LP.transform.position, Quaternion.identity);
 			GameObject g = Instantiate(AF.item.AudioShop[1], this.LP.transform.position, Quaternion.identity);
 			
 			AF.MC.PlayAudio(g.GetComponent<AudioSource>());
-		} else if (LP < 0.7f) {
+		} else if (LUKrate < 0.7f) {
 			Instantiate(AF.item.Partical_Shop[2], (this.LP.transform.position)+(new Vector3(0f,10f,0f)), Quaternion.identity);
 			GameObject g = Instantiate(AF.item.AudioShop[2], this.LP.transform.position, Quaternion.identity);
 			AF.MC.PlayAudio(g.GetComponent<AudioSource>());
@@ -311,9 +311,9 @@ public class CraftControl : MonoBehaviour {
 
 			// Gear IDs in [GearCode[10], GearCode[11]) are rings and use the ring formula.
 			if (gear.gearID < AF.GearCode[11] && gear.gearID >= AF.GearCode[10]) {
-				AF.fomula.RingSecondCalculate(gear.gearID, StuffID, AF.User.ReadInt("shop_item", AF.ItemName[ItemCode], ItemID), LP, out gear.mATK_min, out gear.mATK_max, time);
+				AF.fomula.RingSecondCalculate(gear.gearID, StuffID, AF.User.ReadInt("shop_item", AF.ItemName[ItemCode], ItemID), LUKrate, out gear.mATK_min, out gear.mATK_max, time);
 			} else {
-				AF.fomula.MATKcalculate(gear.gearID, StuffID, AF.User.ReadInt("shop_item", AF.ItemName[ItemCode], ItemID), LP, out gear.mATK_min, out gear.mATK_max, time);
+				AF.fomula.MATKcalculate(gear.gearID, StuffID, AF.User.ReadInt("shop_item", AF.ItemName[ItemCode], ItemID), LUKrate, out gear.mATK_min, out gear.mATK_max, time);
 			}
 			gear.crafter = this.StuffID;
 			AF.fomula.GearNameSetter(ref gear);
@@ -342,23 +342,23 @@ public class CraftControl : MonoBehaviour {
 
 			//if the item is material or not a gear...
 			
-			int GetStuffID=0, CraftedID=0;
-			AF.fomula.MaterialQuantityCalculate(this.StuffID, AF.User.ReadInt("shop_item", AF.ItemName[this.ItemCode], this.ItemID), LP, out GetStuffID, out CraftedID);
-			AF.MC.ChangeValue("material", "number", this.GearID, GetStuffID);
-			this.CreateItemPlus(this.GearID, GetStuffID, 0, false);
+			int normalNumber=0, specialNumber=0;
+			AF.fomula.MaterialQuantityCalculate(this.StuffID, AF.User.ReadInt("shop_item", AF.ItemName[this.ItemCode], this.ItemID), LUKrate, out normalNumber, out specialNumber);
+			AF.MC.ChangeValue("material", "number", this.GearID, normalNumber);
+			this.CreateItemPlus(this.GearID, normalNumber, 0, false);
 
-			// CraftedID is a bonus amount of the gear's "grow" product, shown half a second after
+			// specialNumber is a bonus amount of the gear's "grow" product, shown half a second after
 			// the main amount.
 			int NewGEAR = AF.Sys.ReadInt("gear", "grow", this.GearID);
-			AF.MC.ChangeValue("material", "number", NewGEAR, CraftedID);
-			AF.MC.ChangeValue("CraftAvailable", "available", this.GearID, GetStuffID);
+			AF.MC.ChangeValue("material", "number", NewGEAR, specialNumber);
+			AF.MC.ChangeValue("CraftAvailable", "available", this.GearID, normalNumber);
 
-			if (CraftedID>0) {
-				AF.MC.ChangeValue("CraftAvailable", "available", NewGEAR, CraftedID);
-				StartCoroutine(this.CreateItemPlusDelay(NewGEAR, CraftedID, 0, true));
-				AF.MC.RenewInfo(AF.User.ReadString("stuff", "Name", this.StuffID) + AF.MC.GetString(86) + GetStuffID.ToString() + AF.MC.GetString(88) + AF.Sys.ReadString("gear", "name" + AF.Lang[AF.LanguageSetting], this.GearID) + AF.MC.GetString(89) + CraftedID.ToString() + AF.MC.GetString(88) + AF.Sys.ReadString("gear", "name" + AF.Lang[AF.LanguageSetting], NewGEAR) + "!");
+			if (specialNumber>0) {
+				AF.MC.ChangeValue("CraftAvailable", "available", NewGEAR, specialNumber);
+				StartCoroutine(this.CreateItemPlusDelay(NewGEAR, specialNumber, 0, true));
+				AF.MC.RenewInfo(AF.User.ReadString("stuff", "Name", this.StuffID) + AF.MC.GetString(86) + normalNumber.ToString() + AF.MC.GetString(88) + AF.Sys.ReadString("gear", "name" + AF.Lang[AF.LanguageSetting], this.GearID) + AF.MC.GetString(89) + specialNumber.ToString() + AF.MC.GetString(88) + AF.Sys.ReadString("gear", "name" + AF.Lang[AF.LanguageSetting], NewGEAR) + "!");
 			} else {
-				AF.MC.RenewInfo(AF.User.ReadString("stuff", "Name", this.StuffID) + AF.MC.GetString(86) + GetStuffID.ToString() + AF.MC.GetString(88) + AF.Sys.ReadString("gear", "name" + AF.Lang[AF.LanguageSetting], this.GearID) + "!");
+				AF.MC.RenewInfo(AF.User.ReadString("stuff", "Name", this.StuffID) + AF.MC.GetString(86) + normalNumber.ToString() + AF.MC.GetString(88) + AF.Sys.ReadString("gear", "name" + AF.Lang[AF.LanguageSetting], this.GearID) + "!");
 			}
 
 			//change the CraftingList order
@@ -368,7 +368,7 @@ public class CraftControl : MonoBehaviour {
 
 			//record the number of crafted item with this gear
 			int CFC = AF.fomula.GearCode(this.GearID);
-			AF.MC.ChangeValue("CraftGearCodeAvailable", AF.ItemName[this.ItemCode], CFC, GetStuffID);
+			AF.MC.ChangeValue("CraftGearCodeAvailable", AF.ItemName[this.ItemCode], CFC, normalNumber);
 
 			//refresh the UI if Craft UI is on
 			if (AF.UI_s.Craft_UI.activeSelf) AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().AvailableGearDisplay.ResetButtonsColor();
@@ -381,9 +381,9 @@ public class CraftControl : MonoBehaviour {
 			gear.gearID = this.GearID;
 
 			if (GearID < AF.GearCode[11] && GearID >= AF.GearCode[10]) {
-				AF.fomula.RingFirstCalculate(this.GearID, this.StuffID, AF.User.ReadInt("shop_item", AF.ItemName[this.ItemCode], this.ItemID), LP, out gear.ATKmin, out gear.ATKmax);
+				AF.fomula.RingFirstCalculate(this.GearID, this.StuffID, AF.User.ReadInt("shop_item", AF.ItemName[this.ItemCode], this.ItemID), LUKrate, out gear.ATKmin, out gear.ATKmax);
 			} else {
-				AF.fomula.ATKcalculate(this.GearID, this.StuffID, AF.User.ReadInt("shop_item", AF.ItemName[this.ItemCode], this.ItemID), LP, out gear.ATKmin, out gear.ATKmax);
+				AF.fomula.ATKcalculate(this.GearID, this.StuffID, AF.User.ReadInt("shop_item", AF.ItemName[this.ItemCode], this.ItemID), LUKrate, out gear.ATKmin, out gear.ATKmax);
 			}
 
 			gear.crafter = this.StuffID;

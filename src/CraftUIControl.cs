@@ -595,7 +595,7 @@ public class CraftUIControl : MonoBehaviour
         }
     }
 
-    public void ResetGearTab(int a , int GearCode)
+    public void ResetGearTab(int Order , int GearCode)
     {
         // The try covers tab indexes past the end of CraftTab, so a shorter list does not throw.
         for(int i = 0; i <= 8; i++)
@@ -609,7 +609,7 @@ public class CraftUIControl : MonoBehaviour
             }
         }
         // Only the selected tab is non-interactable, which marks it as chosen.
-        CraftTab[a].GetComponent<Button>().interactable = false;
+        CraftTab[Order].GetComponent<Button>().interactable = false;
         AvailableGearDisplay.Display(GearCode);
     }
 

@@ -56,16 +56,16 @@ public class DisplaySkills : MonoBehaviour, IBeginDragHandler, IDragHandler, IEn
 		// In enemy mode, enemy IDs 0 to 99 are scanned and filtered by their magic column, so the
 		// SkillCode ranges are not used.
 		if (AF.UI_s.Skill_UI.GetComponent<UI_Skill>().enemy == true) {
-			for (int magicID=0; magicID<100; magicID=magicID+1){
-				if(AF.User.Exist("EnemyAvailable", "available", magicID)&&AF.Sys.ReadInt("enemy", "magic", magicID)==SkillCode){
+			for (int enemyID=0; enemyID<100; enemyID=enemyID+1){
+				if(AF.User.Exist("EnemyAvailable", "available", enemyID)&&AF.Sys.ReadInt("enemy", "magic", enemyID)==SkillCode){
 					GameObject NewObj = Instantiate(prefab, Vector3.zero, Quaternion.identity);
 					Buttons.Add(NewObj);
 					NewObj.transform.SetParent(gameObject.transform);
 					// Two columns 143 apart, with rows 40 apart.
 					NewObj.transform.position=new Vector3((-150+j*143), (82-MySizeY*i), 0);
-					NewObj.GetComponent<DisplaySkillButton>().SkillName.text=AF.Sys.ReadString("enemy", "name"+AF.Lang[AF.LanguageSetting], magicID);
-					NewObj.GetComponent<DisplaySkillButton>().SkillDisplay.sprite=AF.item.Enemys[magicID];
-					NewObj.GetComponent<DisplaySkillButton>().SkillID=magicID;
+					NewObj.GetComponent<DisplaySkillButton>().SkillName.text=AF.Sys.ReadString("enemy", "name"+AF.Lang[AF.LanguageSetting], enemyID);
+					NewObj.GetComponent<DisplaySkillButton>().SkillDisplay.sprite=AF.item.Enemys[enemyID];
+					NewObj.GetComponent<DisplaySkillButton>().SkillID=enemyID;
 					j++;
 					if(j==2){
 						j=0;

@@ -546,7 +546,7 @@ public class MainControl : MonoBehaviour
         // Text stays null until the first line, so no leading newline is added; the S reward adds
         // no line of its own.
         string Text = null;
-        bool newSkill = false;
+        bool newStuff = false;
         for (int i = 0; i < rewardGroup.Length; i++)
         {
             char[] RT = rewardGroup[i].ToCharArray();//要先決定是以什麼樣的形式來給予獎勵
@@ -620,7 +620,7 @@ public class MainControl : MonoBehaviour
                 int stuffID = int.Parse(rewardGroup[i].Remove(0, 1));
 
                 PutNewStuffIntoGame(stuffID);
-                newSkill = true;
+                newStuff = true;
 
 
             }
@@ -650,7 +650,7 @@ public class MainControl : MonoBehaviour
 
             }
         }
-        if (newSkill)
+        if (newStuff)
         {
             if (Text != null)
             {

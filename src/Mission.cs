@@ -115,16 +115,16 @@ public class Mission : MonoBehaviour
         {
             // G reads two fields, e.g. "G7@N3": material 7, count 3. A missing material row counts
             // as 0.
-            int GoddessID = int.Parse(Requires[0].Remove(0, 1));
+            int materialID = int.Parse(Requires[0].Remove(0, 1));
             int numRequired = int.Parse(Requires[1].Remove(0, 1));
-            if (!AF.User.Exist("material", "number", GoddessID))
+            if (!AF.User.Exist("material", "number", materialID))
             {
                 CanDeliver = false;
                 Value.text = "0/" + numRequired;
             }
             else
             {
-                int Number = AF.User.ReadInt("material", "number", GoddessID);
+                int Number = AF.User.ReadInt("material", "number", materialID);
                 if (Number < numRequired)
                 {
                     CanDeliver = false;

@@ -65,9 +65,9 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
         // The try covers the first call, when GOs is still null.
         try
         {
-            foreach (GameObject gameObject in GOs)
+            foreach (GameObject GO in GOs)
             {
-                Destroy(gameObject);
+                Destroy(GO);
             }
         }
         catch
@@ -113,9 +113,9 @@ public class MissionDisplay : MonoBehaviour, IBeginDragHandler, IEventSystemHand
 
     public void Close()
     {
-        foreach (GameObject gameObject in GOs)
+        foreach (GameObject GO in GOs)
         {
-            Destroy(gameObject);
+            Destroy(GO);
         }
         AF.UI_s.Mission_new.SetActive(false);
         UI_Mission.SetActive(false);

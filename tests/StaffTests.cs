@@ -5,10 +5,10 @@ using Xunit;
 // bestiary, and the rules of the hands that equipping rests on.
 public class StaffTests
 {
-    const string Card = "click UI_shop ButtonStuff";
+    const string StaffList = "click UI_shop ButtonStuff";
     const string Detail = "click StuffBrief ShowStuffDetail";
 
-    static UI_StuffDetail Anna => AF.UI_s.Stuff_detail.GetComponent<UI_StuffDetail>();
+    static UI_StuffDetail DetailCard => AF.UI_s.Stuff_detail.GetComponent<UI_StuffDetail>();
 
     static int? Worn(int slot)
     {
@@ -20,7 +20,7 @@ public class StaffTests
     {
         // A forge beside the work table: the forge (code 1) comes first in slot 0.
         Game game = new Game(ShopTests.AfterTutorial + "UPDATE shop_item SET forge = 0 WHERE ID = 0;");
-        string shown = game.Play(Card);
+        string shown = game.Play(StaffList);
         Assert.Contains("StuffBrief(Clone)/StuffDetail0: Anna", shown);
         Assert.Contains("StuffBrief(Clone)/StuffDetail5: " + AF.MC.GetString(92), shown);
         shown = game.Play("click StuffBrief workButton");
@@ -42,7 +42,7 @@ public class StaffTests
     public void AWorkerTakenOffStopsTheCraftAndTheQueueWaitsForHerReturn()
     {
         Game game = new Game(ShopTests.AfterTutorial + ShopTests.Crafting);
-        game.Play("wait 2", Card, "click StuffBrief workButton", "wait 15");
+        game.Play("wait 2", StaffList, "click StuffBrief workButton", "wait 15");
         Assert.False(ShopTests.Table.crafting);
         Assert.Equal(0, AF.User.CountID("gear_storage"));
         Assert.Equal(400, AF.User.ReadInt("CraftingList", "handwork0", 0));
@@ -60,7 +60,7 @@ public class StaffTests
             "INSERT INTO gear_onuse VALUES (10, 401, 5, 4, 10, 16, 5, 6, 9, 2, 80), (14, 750, 31, 4, 1, 5, 5, 0, 3, 2, 120);" +
             "UPDATE stuff SET skill0 = 336 WHERE ID = 2; UPDATE stuff_skill SET stuff2 = 0 WHERE ID = 336;" +
             "UPDATE stuff_enemy SET stuff2 = 1 WHERE ID = 178;");
-        string shown = game.Play(Card, Detail);
+        string shown = game.Play(StaffList, Detail);
         Assert.Contains("Canvas/Stuff_detail/attribute0: 10 - 16", shown);
         Assert.Contains("Canvas/Stuff_detail/attribute3: 10", shown);
         Assert.Contains("Canvas/Stuff_detail/attribute_added1: +5", shown);
@@ -73,7 +73,7 @@ public class StaffTests
         Assert.Contains("ElementDetail/ElementValue10: 0 - 3", shown);
         Assert.Contains("ElementButton/button_text: " + AF.MC.GetString(18), shown);
         game.Play("click UI_StuffDetail ElementDetailDisplay");
-        Assert.False(Anna.ElementDetail.activeSelf);
+        Assert.False(DetailCard.ElementDetail.activeSelf);
         Assert.Contains("Canvas/Overall_UI/title: " + AF.MC.GetString(282), game.Play("click UI_StuffDetail SignClicked"));
         // Renaming needs the boss skill Name Tags.
         Assert.Contains("? the input field cannot be used now", game.Play("type Annie"));
@@ -93,7 +93,7 @@ public class StaffTests
             "INSERT INTO gear_onuse VALUES (10, 450, 5, 0, 20, 25, 0, 0, 0, 2, 200);" +
             "UPDATE stuff SET skill0 = 214 WHERE ID = 2; UPDATE stuff_skill SET stuff2 = 0 WHERE ID = 214;" +
             "INSERT INTO gear_storage VALUES (0, 600, 5, 0, 5, 6, 0, 0, 0, 2, 40);");
-        string shown = game.Play(Card, Detail);
+        string shown = game.Play(StaffList, Detail);
         Assert.Contains("Canvas/Stuff_detail/attribute0: 22 - 27", shown);
         shown = game.Play("click SwitchGearButton#1 button", "click CraftResult ButtonClicked");
         Assert.Equal(600, Worn(1));
@@ -127,7 +127,7 @@ public class StaffTests
             "INSERT INTO stuff_skill (ID, stuff2) VALUES (202, 999); UPDATE stuff_skill SET stuff2 = 999 WHERE ID IN (1, 204);" +
             "INSERT INTO gear_storage VALUES (0, 600, 5, 0, 5, 6, 0, 0, 0, 2, 40), (1, 450, 5, 0, 20, 25, 0, 0, 0, 2, 200)," +
             " (2, 601, 5, 0, 12, 13, 0, 0, 0, 2, 100);");
-        game.Play(Card, Detail);
+        game.Play(StaffList, Detail);
         UI_shop ui = AF.UI_s;
         // With 202 a two-handed sword leaves the off-hand shield in place; mastered skills stay.
         ui.EquipGear(2, 0, 1);
@@ -166,7 +166,7 @@ public class StaffTests
             "INSERT INTO gear_onuse VALUES (10, 401, 5, 0, 10, 16, 0, 0, 0, 2, 80), (11, 600, 5, 0, 5, 6, 0, 0, 0, 2, 40);" +
             "UPDATE stuff_skill SET stuff2 = 999 WHERE ID = 1; UPDATE stuff_skill SET stuff2 = 10 WHERE ID = 201;" +
             "UPDATE stuff_skill SET stuff2 = 0 WHERE ID = 252;");
-        game.Play(Card, Detail);
+        game.Play(StaffList, Detail);
         string shown = game.Play("click SwitchSkillButton#0 Click");
         Assert.Contains("Canvas/Skill_UI/Buttons0/Text: Combat [off]", shown);
         Assert.Contains("Canvas/Skill_UI/Buttons1/Text: Special", shown);
