@@ -234,7 +234,7 @@ public class SwitchSkillButton : MonoBehaviour {
     public void TakeOffSkill()
     {
         int StuffID = AF.UI_s.Stuff_detail.GetComponent<UI_StuffDetail>().stuffID;
-        AF.UI_s.GetComponent<UI_shop>().UnEquipSkill(SkillPosition, StuffID);
+        AF.UI_s.UnEquipSkill(SkillPosition, StuffID);
         AF.UI_s.Stuff_detail.GetComponent<UI_StuffDetail>().Reset();
     }
 

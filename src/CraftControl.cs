@@ -32,7 +32,7 @@ public class CraftControl : MonoBehaviour {
 	public void Click() {
 
 		if (ItemCode == 4 && this.crafting) {
-			if (this.GetComponent<CraftControl>().craft_rate < 1) {
+			if (this.craft_rate < 1) {
 				AF.UI_s.GotoAdvanture();
 				return;
 			}
@@ -40,7 +40,7 @@ public class CraftControl : MonoBehaviour {
 			AF.UI_s.Adv_UI.GetComponent<UI_advanture>().CallAdvantureResult(ItemID);
 			return;
 		}
-		base.gameObject.GetComponent<CraftControl>().CrafteUIDisplay();
+		this.CrafteUIDisplay();
 	}
 
 	public void StartWorking() {
@@ -432,7 +432,7 @@ public class CraftControl : MonoBehaviour {
 		AF.UI_s.Craft_UI.SetActive(true);
 		// Points the shared craft UI at this station. Other methods refresh that UI only while its
 		// CC is this station.
-		AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().CC = this.gameObject.GetComponent<CraftControl>();
+		AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().CC = this;
 		AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().ItemCode = this.ItemCode;
 		AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().ItemID = this.ItemID;
 		AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().Reset();

@@ -15,7 +15,7 @@ public class DisplayingGearButton : MonoBehaviour {
 			UI.PutThingIntoCraftList();
 			return;
 		}
-   		AF.UI_s.Craft_UI.GetComponent<CraftUIControl>().DisplayGear(GearID);
+   		UI.DisplayGear(GearID);
 	}
 	public void DisplayGearResult(){
    		AF.UI_s.Gear_result.GetComponentInChildren<CraftResult>().CreatNewDisplay(GearID);
